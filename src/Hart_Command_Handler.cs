@@ -25,6 +25,12 @@ namespace BrivaNia
         private static bool extended = false;                   // Is the command extended: True = Extended, False = not Extended
         public static StringBuilder errorMessage = new StringBuilder();
 
+        /// <summary>Byte counts of request kinds; a read sends no data bytes.</summary>
+        public enum MessageType
+        {
+            READ = 0
+        }
+
         /// <summary>Set the Handle
         /// Set the handle for the Hart Command Handler and DLL
         /// </summary>

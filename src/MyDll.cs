@@ -65,7 +65,7 @@ namespace BrivaNia
 
 
         [DllImport("HartDll.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Ansi, ExactSpelling = true, EntryPoint = "_GetBurstFloat@4")]
-        public static extern UInt32 GetBurstFloat([MarshalAs(UnmanagedType.U4)] UInt32 offsett);
+        public static extern float GetBurstFloat([MarshalAs(UnmanagedType.U4)] UInt32 offsett);
 
 
         [DllImport("HartDll.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Ansi, ExactSpelling = true, EntryPoint = "_GetBurstInteger@8")]
@@ -165,7 +165,7 @@ namespace BrivaNia
 
 
         [DllImport("HartDll.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Ansi, ExactSpelling = true, EntryPoint = "_SendLongCommand@12")]
-        public static extern void SendLongCommand([MarshalAs(UnmanagedType.U4)] UInt32 command, [MarshalAs(UnmanagedType.U4)] UInt32 handle, [MarshalAs(UnmanagedType.U4)] UInt32 byteCount);
+        public static extern void SendLongCommand([MarshalAs(UnmanagedType.U4)] UInt32 command, [MarshalAs(UnmanagedType.U4)] UInt32 handle, [MarshalAs(UnmanagedType.U4)] UInt32 byteCount = 0);
 
 
         [DllImport("HartDll.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Ansi, ExactSpelling = true, EntryPoint = "_SendShortCommand@12")]
