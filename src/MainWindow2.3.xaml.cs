@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 
-using BravirioHART.Common;
 using OxyPlot;
 
 namespace BrivaNia

@@ -7,7 +7,6 @@ using System.Windows.Media;
 using System.Windows.Threading;
 using BrivaNia.ViewModel;
 using OxyPlot;
-using ExportToExcel;
 
 namespace BrivaNia
 {

@@ -5,11 +5,8 @@ using System.Windows;
 using System.Windows.Controls;
 using OxyPlot.Wpf;
 using OxyPlot;
-using BrivaNia.Helpers;
 using System.Windows.Threading;
 using Microsoft.Win32;
-using BrivaNia.UserControls;
-using BrivaNia.Classes;
 using BrivaNia.ViewModel;
 
 

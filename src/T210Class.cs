@@ -1,4 +1,3 @@
-using HART_Communication_EDD_Engine;
 using System;
 using System.Windows;
 using System.Windows.Media;

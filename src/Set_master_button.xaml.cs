@@ -1,0 +1,30 @@
+using System.Windows;
+
+namespace BrivaNia
+{
+    /// <summary>
+    /// Interaction logic for Set_master_button.xaml
+    /// </summary>
+    public partial class Set_master_button : Window
+    {
+        private startUpWindow startWindow;
+
+        public Set_master_button(startUpWindow startWindow)
+        {
+            this.startWindow = startWindow;
+            InitializeComponent();
+        }
+
+        private void primary_Click(object sender, RoutedEventArgs e)
+        {
+            GlobalVar.masterChange(1);
+            Close();
+        }
+
+        private void secondary_Click(object sender, RoutedEventArgs e)
+        {
+            GlobalVar.masterChange(0);
+            Close();
+        }
+    }
+}
