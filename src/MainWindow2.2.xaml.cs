@@ -352,7 +352,8 @@ namespace BrivaNia
         /// <summary>
         /// exitFromClick is set only by the quit button after it has already asked about burst
         /// mode, so that path closes without a second prompt and the flag is reset. Any other close
-        /// asks first. Yes shuts the application down, and No or Cancel keeps the window open.
+        /// asks first. Yes shuts the application down, unless changeWindow is set (change device,
+        /// factory reset), and No or Cancel keeps the window open.
         /// </summary>
         protected override void OnClosing(CancelEventArgs e)
         {
@@ -364,7 +365,8 @@ namespace BrivaNia
             {
                 if (AreReadyToExit_CheckBurstMode())
                 {
-                    Application.Current.Shutdown();
+                    if (!changeWindow)
+                        Application.Current.Shutdown();
                 }
                 else
                 {
@@ -1087,7 +1089,7 @@ namespace BrivaNia
                     
 
                     
-                    MyDll.SetInteger(0, 1, Convert.ToUInt32(SelectedUnit.SelectedIndex));
+                    MyDll.SetInteger(0, 1, selectedUnitCode());
                     MyDll.SetFloat(1, newUpper);
                     MyDll.SetFloat(5, LRV);
                     MyDll.SendLongCommand(35, cardNumber, 9);
@@ -1122,6 +1124,15 @@ namespace BrivaNia
             
         }
 
-        
+        /// <summary>
+        /// The HART unit code of the unit chosen in SelectedUnit, looked up in the class that
+        /// SelectedUnit lists, as setSensorLimits does.
+        /// </summary>
+        private uint selectedUnitCode()
+        {
+            if (universalCmdRevision == 5)
+                return listOfUnits.unitList[Convert.ToInt32(listOfUnits.unitToClass[primaryVariableType])].types[SelectedUnit.SelectedIndex].unitID;
+            return listOfUnits.unitList[listOfUnits.unitList.FindIndex(a => a.typeNumber == primaryVariableClassH7)].types[SelectedUnit.SelectedIndex].unitID;
+        }
     }
 }

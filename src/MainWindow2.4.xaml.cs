@@ -145,6 +145,14 @@ namespace BrivaNia
 
         private void getModbusRegisterAddress()
         {
+            MyDll.SetInteger(0, 1, 0);
+            MyDll.SendLongCommand(145, cardNumber, 1);
+            if (!handleError("")) return;
+            MyDll.WaitForResponse();
+            if (!handleError("")) return;
+
+            ModbusUpperRangeRegister.Text = "" + MyDll.GetInteger(0, 2);
+            ModbusLowerRangeRegister.Text = "" + MyDll.GetInteger(2, 2);
         }
 
         /// <summary> First get the URV then the LRV. </summary>

@@ -28,11 +28,12 @@ namespace BrivaNia
                 // Flaot values can be cast from the interface
                 float testLRV = Convert.ToSingle(LowerRangeValueText.Text);
 
-                // The selected unit is the Index in the box, which is set from code at instrument setup
+                // The selected unit is the Index in the box, which is set from code at instrument setup;
+                // the unit code sent is looked up from it
                 if (SelectedUnit.SelectedIndex >= 0)
                 {
                     //Send the selected unit and URV
-                    MyDll.SetInteger(0, 1, Convert.ToUInt32(SelectedUnit.SelectedIndex));
+                    MyDll.SetInteger(0, 1, selectedUnitCode());
                     // Command 35 carries the unit and both range values in one 9-byte request:
                     // unit byte at 0, URV float at 1 to 4, LRV float at 5 to 8. The stored URV is
                     // sent again unchanged, so only the lower value moves.
@@ -48,7 +49,7 @@ namespace BrivaNia
                     if (!handleError("Lower Range: Unable to write new value: "))
                     {
                         // Error handling functions are designed to return a boolean, so we need to handle it
-                        UpperRangeValueText.Text = "" + URV; // Reset text on fail
+                        LowerRangeValueText.Text = "" + LRV; // Reset text on fail
                         // Early returns skip the cursor reset at the end, so each one restores the
                         // cursor itself.
                         Cursor = Cursors.Arrow;
@@ -61,7 +62,7 @@ namespace BrivaNia
                     // Call the error handling on fail, or receive fail during application
                     if (!handleError(""))
                     {
-                        UpperRangeValueText.Text = "" + URV; // Reset text on fail
+                        LowerRangeValueText.Text = "" + LRV; // Reset text on fail
                         Cursor = Cursors.Arrow;
                         return;
                     }

@@ -1006,9 +1006,9 @@ namespace BrivaNia
             if (mainWindow2pointer.ForthVariabelCode.SelectedIndex != 0) numberOfData += 1;
 
             MyDll.SetInteger(0, 1, Convert.ToUInt32(mainWindow2pointer.PrimaryVariableCode.SelectedIndex));
-            MyDll.SetInteger(1, 1, Convert.ToUInt32(mainWindow2pointer.SecondaryVariableCode.SelectedIndex));
-            MyDll.SetInteger(2, 1, Convert.ToUInt32(mainWindow2pointer.ThirdVariableCode.SelectedIndex));
-            MyDll.SetInteger(3, 1, Convert.ToUInt32(mainWindow2pointer.ForthVariabelCode.SelectedIndex));
+            MyDll.SetInteger(1, 1, mainWindow2pointer.SecondaryVariableCode.SelectedIndex == 4 ? 0xFAu : Convert.ToUInt32(mainWindow2pointer.SecondaryVariableCode.SelectedIndex));
+            MyDll.SetInteger(2, 1, mainWindow2pointer.ThirdVariableCode.SelectedIndex == 4 ? 0xFAu : Convert.ToUInt32(mainWindow2pointer.ThirdVariableCode.SelectedIndex));
+            MyDll.SetInteger(3, 1, mainWindow2pointer.ForthVariabelCode.SelectedIndex == 4 ? 0xFAu : Convert.ToUInt32(mainWindow2pointer.ForthVariabelCode.SelectedIndex));
             MyDll.SendLongCommand(51, mainWindow2pointer.cardNumber, numberOfData);
 
             if (!mainWindow2pointer.handleError("TransmitterVariable: ")) return;

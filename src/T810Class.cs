@@ -635,8 +635,9 @@ namespace BrivaNia
             mainWindow2Pointer.burstConfigSlotWrite7};
 
             uint max8 = 8;
-            // The dynamic variable and unit boxes are cleared and refilled with 0 to 7. The burst
-            // slot boxes are not cleared, so each call appends to them again.
+            // The dynamic variable and unit boxes are cleared and refilled with 0 to 7, and the SV,
+            // TV and QV boxes get "Not used" at position 8 (code 250). The burst slot boxes are not
+            // cleared, so each call appends to them again.
             mainWindow2Pointer.DynamicVariablePrimaryVariableCode.Items.Clear();
             mainWindow2Pointer.DynamicVariablesSecondaryVariableCode.Items.Clear();
             mainWindow2Pointer.DynamicVariablesThirdVariableCode.Items.Clear();
@@ -656,6 +657,9 @@ namespace BrivaNia
                     burstConfigBoxes[j].Items.Add(i);
                 }
             }
+            mainWindow2Pointer.DynamicVariablesSecondaryVariableCode.Items.Add("Not used");
+            mainWindow2Pointer.DynamicVariablesThirdVariableCode.Items.Add("Not used");
+            mainWindow2Pointer.DynamicVariablesFourthVariableCode.Items.Add("Not used");
         }
 
         
@@ -1758,6 +1762,7 @@ namespace BrivaNia
             else
             {
                 MessageBox.Show("Please select Join Mode");
+                return;
             }
 
             int result = Hart_Command_Handler.sendCommand(5, "Write Join Mode. ", true);
@@ -2458,7 +2463,7 @@ namespace BrivaNia
 
             Hart_Command_Handler.setCommandNumber(103);
 
-            if(mainWindow2Pointer.burstConfigCommandNumber.SelectedIndex > -1)
+            if(mainWindow2Pointer.burstConfigurationBurstMessage.SelectedIndex > -1)
             {
                 Hart_Command_Handler.setInteger(0, 1, Convert.ToUInt32(mainWindow2Pointer.burstConfigurationBurstMessage.SelectedIndex));
             }
@@ -2796,6 +2801,7 @@ namespace BrivaNia
             if(burstMode == -1)
             {
                 MessageBox.Show("Please Select Burst Mode");
+                return;
             }
             else if(burstMode == 0x00)
             {
@@ -3218,7 +3224,7 @@ namespace BrivaNia
                 {
                     this.fillDeviceVariableCodeClassification2();
                     readDeviceVariableUnit();
-                    mainWindow2Pointer.BorderBrush = Brushes.Gray;
+                    mainWindow2Pointer.deviceVariablesSelectUnit.BorderBrush = Brushes.Gray;
 
                 }
                 if(mainWindow2Pointer.burstConfigurationBurstMessage.SelectedIndex > -1)
