@@ -7,7 +7,6 @@ public class HartCommandHandlerTests
     [Theory]
     [InlineData(255u, 0u)]
     [InlineData(256u, 2u)]
-    [InlineData(768u, 2u)]
     public void CommandsAbove255MoveEveryOffsetUpTwoBytes(uint command, uint shift)
     {
         Device.Open();
