@@ -580,7 +580,7 @@ namespace BrivaNia
         }
 
         /// <summary>
-        /// Applies the range source, sensor limits and range config in one configuration-mode
+        /// Applies the range source, sensor limits, range config and PV range in one configuration-mode
         /// session.
         /// </summary>
         private void Range_Apply(object sender, RoutedEventArgs e)
@@ -617,6 +617,7 @@ namespace BrivaNia
             LowerSensonLimitText.Background= Brushes.White;
             MinimumSpanText.Background = Brushes.White;
             t210Class.writeRangeConfig();
+            writePVUpperAndLower();
 
 
             MyDll.SetInteger(0, 1, 1);

@@ -667,7 +667,7 @@ namespace BrivaNia
         {
             MyDll.SetInteger(0, 2, Convert.ToUInt32(mainWindow2pointer.modbusBaudrat.Text));
             
-            if (mainWindow2pointer.cardType == 3 || (mainWindow2pointer.cardType == 2 && GlobalVar.HARTuniversalCmdRevision != 5))
+            if (mainWindow2pointer.cardType == 3 || mainWindow2pointer.cardType == 4 || (mainWindow2pointer.cardType == 2 && GlobalVar.HARTuniversalCmdRevision != 5))
             {
                 MyDll.SetInteger(2, 1, Convert.ToUInt32(mainWindow2pointer.modbusParity.SelectedIndex));
 
@@ -937,7 +937,7 @@ namespace BrivaNia
             MyDll.WaitForResponse();
             if (!mainWindow2pointer.handleError("Sensor limit: ")) return;
 
-            mainWindow2pointer.UpperSensorLimit.Text = "" + MyDll.GetFloat(1);
+            mainWindow2pointer.UpperSeonsorLimitText.Text = "" + MyDll.GetFloat(1);
             mainWindow2pointer.LowerSensonLimitText.Text = "" + MyDll.GetFloat(5);
             mainWindow2pointer.MinimumSpanText.Text = "" + MyDll.GetFloat(9);
         }
@@ -990,26 +990,13 @@ namespace BrivaNia
         }
         
 
-        /// <summary>
-        /// Sends one byte more than the number of nonzero codes. All four bytes are always set, but
-        /// only the first numberOfData of them go out. Example: codes 0, 1, 0, 2 give numberOfData
-        /// 3, so bytes 0–2 are sent and the code 2 in byte 3 is not.
-        /// </summary>
         public void writeTransmitterVariableCodes()
         {
-
-            uint numberOfData = 1;
-
-            if (mainWindow2pointer.PrimaryVariableCode.SelectedIndex != 0) numberOfData+=1;
-            if (mainWindow2pointer.SecondaryVariableCode.SelectedIndex != 0) numberOfData += 1;
-            if (mainWindow2pointer.ThirdVariableCode.SelectedIndex != 0) numberOfData += 1;
-            if (mainWindow2pointer.ForthVariabelCode.SelectedIndex != 0) numberOfData += 1;
-
             MyDll.SetInteger(0, 1, Convert.ToUInt32(mainWindow2pointer.PrimaryVariableCode.SelectedIndex));
             MyDll.SetInteger(1, 1, mainWindow2pointer.SecondaryVariableCode.SelectedIndex == 4 ? 0xFAu : Convert.ToUInt32(mainWindow2pointer.SecondaryVariableCode.SelectedIndex));
             MyDll.SetInteger(2, 1, mainWindow2pointer.ThirdVariableCode.SelectedIndex == 4 ? 0xFAu : Convert.ToUInt32(mainWindow2pointer.ThirdVariableCode.SelectedIndex));
             MyDll.SetInteger(3, 1, mainWindow2pointer.ForthVariabelCode.SelectedIndex == 4 ? 0xFAu : Convert.ToUInt32(mainWindow2pointer.ForthVariabelCode.SelectedIndex));
-            MyDll.SendLongCommand(51, mainWindow2pointer.cardNumber, numberOfData);
+            MyDll.SendLongCommand(51, mainWindow2pointer.cardNumber, 4);
 
             if (!mainWindow2pointer.handleError("TransmitterVariable: ")) return;
             MyDll.WaitForResponse();
@@ -1197,7 +1184,7 @@ namespace BrivaNia
             MyDll.WaitForResponse();
             if (!mainWindow2pointer.handleError("Sensor limit: ")) return;
 
-            mainWindow2pointer.UpperSensorLimit.Text = "" + MyDll.GetFloat(1);
+            mainWindow2pointer.UpperSeonsorLimitText.Text = "" + MyDll.GetFloat(1);
             mainWindow2pointer.LowerSensonLimitText.Text = "" + MyDll.GetFloat(5);
             mainWindow2pointer.MinimumSpanText.Text = "" + MyDll.GetFloat(9);
         }
