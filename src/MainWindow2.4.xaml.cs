@@ -143,16 +143,18 @@ namespace BrivaNia
                 cardType = 50;  // Means invalid!
         }
 
-        private void getModbusRegisterAddress()
+        /// <summary> Reads the PV range register addresses (command 145); false if it failed. </summary>
+        public bool getModbusRegisterAddress()
         {
             MyDll.SetInteger(0, 1, 0);
             MyDll.SendLongCommand(145, cardNumber, 1);
-            if (!handleError("")) return;
+            if (!handleError("")) return false;
             MyDll.WaitForResponse();
-            if (!handleError("")) return;
+            if (!handleError("")) return false;
 
             ModbusUpperRangeRegister.Text = "" + MyDll.GetInteger(0, 2);
             ModbusLowerRangeRegister.Text = "" + MyDll.GetInteger(2, 2);
+            return true;
         }
 
         /// <summary> First get the URV then the LRV. </summary>

@@ -7,11 +7,8 @@ namespace BrivaNia
     /// </summary>
     public partial class Set_master_button : Window
     {
-        private startUpWindow startWindow;
-
         public Set_master_button(startUpWindow startWindow)
         {
-            this.startWindow = startWindow;
             InitializeComponent();
         }
 

@@ -497,14 +497,7 @@ namespace BrivaNia
             // selection failed above, the previous selection decides.
             if (mainWindow2pointer.PVRangeSource.SelectedIndex == 1)
             {   
-                MyDll.SetInteger(0, 1, 0);
-                MyDll.SendLongCommand(145, mainWindow2pointer.cardNumber, 1);
-                if (!mainWindow2pointer.handleError("")) return;
-                MyDll.WaitForResponse();
-                if (!mainWindow2pointer.handleError("")) return;
-
-                mainWindow2pointer.ModbusUpperRangeRegister.Text = "" + MyDll.GetInteger(0, 2);
-                mainWindow2pointer.ModbusLowerRangeRegister.Text = "" + MyDll.GetInteger(2, 2);
+                if (!mainWindow2pointer.getModbusRegisterAddress()) return;
 
                 // "n/c" is shown first, so if either Modbus read below fails the boxes don't keep
                 // values from an earlier read.
