@@ -36,6 +36,7 @@ namespace BrivaNia
                 if (this.comportList.SelectedItem.Equals("No comport available"))
                 {
                     MessageBox.Show("No comport chosen");
+                    return;
                 }
                 this.Cursor = Cursors.Wait;
                 if (this.Options.SelectedIndex != 0)

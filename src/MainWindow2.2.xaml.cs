@@ -944,8 +944,9 @@ namespace BrivaNia
                 //FILLING IN VARIABLES, only possibly change is unit for PV 
                 getVariablesClasses();
                 getVariablesAndCurrent_H7();
-                fillInUnitForPVRange_H7(primaryVariableRangeUnit);
+                // Reads primaryVariableRangeUnit, which the unit list fill after it needs.
                 getUpperAndLower_H7();
+                fillInUnitForPVRange_H7(primaryVariableRangeUnit);
 
 
 

@@ -31,7 +31,10 @@ namespace BrivaNia
             // below sit between those two calls.
             MyDll.SendLongCommand(141, cardNumber, 1);
             if (!handleError("Command Mode Command"))
+            {
+                Cursor = System.Windows.Input.Cursors.Arrow;
                 return;
+            }
             MyDll.WaitForResponse();
             if (!handleError(""))
             {
@@ -50,12 +53,20 @@ namespace BrivaNia
             MyDll.SendLongCommand(213, cardNumber, 1);
             if (!handleError(""))
             {
+                // Configuration mode was entered above, so from here on each failure leaves it again
+                // before returning.
+                MyDll.SetInteger(0, 1, 1);
+                MyDll.SendLongCommand(141, cardNumber, 1);
+                MyDll.WaitForResponse();
                 Cursor = System.Windows.Input.Cursors.Arrow;
                 return;
             }
             MyDll.WaitForResponse();
             if (!handleError(""))
             {
+                MyDll.SetInteger(0, 1, 1);
+                MyDll.SendLongCommand(141, cardNumber, 1);
+                MyDll.WaitForResponse();
                 Cursor = System.Windows.Input.Cursors.Arrow;
                 return;
             }
@@ -72,6 +83,9 @@ namespace BrivaNia
                 catch
                 {
                     System.Windows.MessageBox.Show("Invalid input");
+                    MyDll.SetInteger(0, 1, 1);
+                    MyDll.SendLongCommand(141, cardNumber, 1);
+                    MyDll.WaitForResponse();
                     Cursor = System.Windows.Input.Cursors.Arrow;
                     return;
                 }
@@ -80,12 +94,18 @@ namespace BrivaNia
             MyDll.SendLongCommand(135, cardNumber, 2);
             if (!handleError(""))
             {
+                MyDll.SetInteger(0, 1, 1);
+                MyDll.SendLongCommand(141, cardNumber, 1);
+                MyDll.WaitForResponse();
                 Cursor = System.Windows.Input.Cursors.Arrow;
                 return;
             }
             MyDll.WaitForResponse();
             if (!handleError(""))
             {
+                MyDll.SetInteger(0, 1, 1);
+                MyDll.SendLongCommand(141, cardNumber, 1);
+                MyDll.WaitForResponse();
                 Cursor = System.Windows.Input.Cursors.Arrow;
                 return;
             }
@@ -538,10 +558,16 @@ namespace BrivaNia
             MyDll.SetInteger(0, 1, 1);
             MyDll.SendLongCommand(141, cardNumber, 1);
             if (!handleError("Leaving Configuration Mode. "))
+            {
+                Cursor = System.Windows.Input.Cursors.Arrow;
                 return;
+            }
             MyDll.WaitForResponse();
             if (!handleError("Leaving Configuration Mode. "))
+            {
+                Cursor = System.Windows.Input.Cursors.Arrow;
                 return;
+            }
             // Re-read only after leaving configuration mode, so the pages show what the card now
             // holds. Revision 5 and other revisions use different read routines.
             if (updateVariablePages)
@@ -604,10 +630,16 @@ namespace BrivaNia
             MyDll.SetInteger(0, 1, 0);
             MyDll.SendLongCommand(141, cardNumber, 1);
             if (!handleError("Entering Configuration Mode. "))
+            {
+                Cursor = System.Windows.Input.Cursors.Arrow;
                 return;
+            }
             MyDll.WaitForResponse();
             if (!handleError("Entering Configuration Mode. "))
+            {
+                Cursor = System.Windows.Input.Cursors.Arrow;
                 return;
+            }
 
             t210Class.WritePVRangeModbusRegisterAndReadWriteOption();
             // Sensor limits are written before the range config, both inside the same
@@ -623,10 +655,16 @@ namespace BrivaNia
             MyDll.SetInteger(0, 1, 1);
             MyDll.SendLongCommand(141, cardNumber, 1);
             if (!handleError("Leaving Configuration Mode. "))
+            {
+                Cursor = System.Windows.Input.Cursors.Arrow;
                 return;
+            }
             MyDll.WaitForResponse();
             if (!handleError("Leaving Configuration Mode. "))
+            {
+                Cursor = System.Windows.Input.Cursors.Arrow;
                 return;
+            }
             if (PVRangeSource.SelectedIndex == 1)
             {
                 if (PVRegisterOption.SelectedIndex == 0)

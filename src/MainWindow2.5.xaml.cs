@@ -229,8 +229,10 @@ namespace BrivaNia
                 MyDll.ProcessBurstMessages(0);
 
                 // Stop without Reset keeps ElapsedMilliseconds growing across sessions, so
-                // lastUpdateMilliSeconds stays comparable when a mode is started again.
+                // lastUpdateMilliSeconds stays comparable when a mode is started again. The
+                // handler is removed here and added again at the next start.
                 stopwatch.Stop();
+                CompositionTarget.Rendering -= CompositionTargetRendering;
                 BurstUpdateButton.Content = "Burst Mode";
                 // Loop settings come back only for card types 1, 2, 4, 5 and 6, and burst
                 // configuration only when unitType is 1.
@@ -348,6 +350,7 @@ namespace BrivaNia
                 continousUpdate = false;
 
                 stopwatch.Stop();
+                CompositionTarget.Rendering -= CompositionTargetRendering;
                 ContinuousUpdateButton.Content = "ContinuousUpdate";
                 UpdateButton.IsEnabled = true;
                 VariablesAndStatus.IsEnabled = true;
@@ -488,8 +491,9 @@ namespace BrivaNia
 
             if (MessageLength == 0)
             {
-                // With every box empty, no command is sent.
+                // With every box empty, no command is sent and the boxes are left as they are.
                 MessageBox.Show("Please fill out at least 1 textbox to write");
+                return;
             }
             else
             {
@@ -568,6 +572,7 @@ namespace BrivaNia
             if (MessageLength == 0)
             {
                 MessageBox.Show("Please fill out at least 1 textbox to write");
+                return;
             }
             else
             {

@@ -523,7 +523,8 @@ namespace BrivaNia
 			
             Microsoft.Win32.SaveFileDialog dialog = new Microsoft.Win32.SaveFileDialog();
 
-            UI.Start();
+            // The cursor belongs to the UI thread, so the task runs there.
+            UI.Start(TaskScheduler.FromCurrentSynchronizationContext());
 
             if (dialog.ShowDialog() == true)
             {

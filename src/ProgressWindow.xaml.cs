@@ -19,7 +19,9 @@ namespace BrivaNia
         /// </summary>
         private BackgroundWorker backgroundWorker1;
 
-        private int currentValue;
+        // The start report (0) also steps the bar, so it starts one below 0 and is full after
+        // the last command block.
+        private int currentValue = -1;
         private int size;
         private uint size2;
 
@@ -224,9 +226,9 @@ namespace BrivaNia
                         MessageBox.Show(lines[counter]);
                         MessageBox.Show("Unable to read command. Aborting at delimiter no: " + commandCounter + ", line no: " + counter);
                         e.Cancel = true;
-                        // -1 closes the window.
+                        // -1 closes the window, and the tabs are not refreshed after an abort.
                         worker.ReportProgress(-1);
-                        break;
+                        return;
                     }
 
                     backgroundWorker1.ReportProgress(Convert.ToInt32(commandCounter / size * 100));

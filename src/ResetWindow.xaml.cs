@@ -93,8 +93,9 @@ namespace BrivaNia
         }
 
         /// <summary>
-        /// Runs on the UI thread and blocks until the card answers. It retries with no delay or
-        /// limit while either error code is nonzero.
+        /// Runs on the UI thread and polls the card once. While either error code is nonzero it
+        /// returns, so the frame renders with the extended-reset label and the next frame polls
+        /// again.
         /// </summary>
         private void waitingForResponse()
         {
@@ -115,7 +116,7 @@ namespace BrivaNia
                         break;
                     }
                 }
-
+                return;
 
             }
 
@@ -125,6 +126,15 @@ namespace BrivaNia
             responded = true;
             whileLoopActive = false;
 
+        }
+
+        /// <summary>
+        /// Rendering is a static event, so the handler is removed when the window closes.
+        /// </summary>
+        protected override void OnClosed(EventArgs e)
+        {
+            base.OnClosed(e);
+            CompositionTarget.Rendering -= CompositionTargetRendering;
         }
     }
 }
