@@ -206,12 +206,12 @@ namespace BrivaNia
             if (returnValResponse == 1)
             {      
                 // Response code 16 is handled by command range: 122 to 253 triggers a re-login,
-                // and 768 shows the join key note.
+                // except for the re-login command 162 itself, and 768 shows the join key note.
                 uint responseCode = ErrorHandler.getResponseCode();
                 // Detect Acces Level Logout and update User inferface to indicate that this has happened
                 if (responseCode == 16)
                 {
-                    if (commandNumber > 121 && commandNumber < 254)
+                    if (commandNumber > 121 && commandNumber < 254 && commandNumber != 162)
                     {
                         MessageBox.Show("Note: The Device has logged out. Please retry the last operation. ");
                         // This sends command 162 through this same method, leaving commandNumber

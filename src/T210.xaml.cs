@@ -170,10 +170,10 @@ namespace BrivaNia
             // Command 14 response: unit code at byte 3, upper limit float at 4 to 7, lower limit
             // at 8 to 11, minimum span at 12 to 15.
             MyDll.SendLongCommand(14, cardNumber, 0); // CMD 14, readcard
-            handleError("Unable to send command. Sensor limits. ");
+            if (!handleError("Unable to send command. Sensor limits. ")) return;
 
             MyDll.WaitForResponse();
-            handleError("Unable to fetch variables. Sensor limits. ");
+            if (!handleError("Unable to fetch variables. Sensor limits. ")) return;
             MyDll.GetUnitString(3, str);
 
             UpperSensorLimit.Text = MyDll.GetFloat(4) + " ";
@@ -201,10 +201,10 @@ namespace BrivaNia
         {
             StringBuilder str = new StringBuilder("", 256);
             MyDll.SendLongCommand(14, cardNumber, 0); // CMD 14, readcard
-            handleError("Unable to send command. Sensor limits. ");
+            if (!handleError("Unable to send command. Sensor limits. ")) return;
 
             MyDll.WaitForResponse();
-            handleError("Unable to fetch variables. Sensor limits. ");
+            if (!handleError("Unable to fetch variables. Sensor limits. ")) return;
             //Maximalt (innom grenser) f√°r eit inputsignal
             primaryVarSensorLimitUnit = MyDll.GetInteger(3, 1);
 

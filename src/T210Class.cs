@@ -904,7 +904,7 @@ namespace BrivaNia
 
         /// <summary>
         /// Same request as writeSensorLimit, but always for device variable 0. On invalid input the
-        /// message is shown and the command is still sent.
+        /// message is shown and nothing is sent.
         /// </summary>
         public void writeSensorLimitUnit_forVariable0()
         {
@@ -921,6 +921,7 @@ namespace BrivaNia
             catch
             {
                 MessageBox.Show("Invalid input");
+                return;
             }
 
             MyDll.SetInteger(13, 1, index);
@@ -1157,8 +1158,7 @@ namespace BrivaNia
             }
             
 
-            // After the invalid-input message the method does not return, and the command is still
-            // sent.
+            // After the invalid-input message the method returns, and nothing is sent.
             try
             {
                 MyDll.SetFloat(1, Convert.ToSingle(mainWindow2pointer.UpperSeonsorLimitText.Text));
@@ -1168,6 +1168,7 @@ namespace BrivaNia
             catch
             {
                 MessageBox.Show("Invalid input");
+                return;
             }
 
             MyDll.SetInteger(13, 1, index);
@@ -1483,12 +1484,13 @@ namespace BrivaNia
             try
             {
                 // StreamWriter creates the file or overwrites an existing one. If it can't be
-                // opened, the method returns with nothing written, and the wait cursor set above
-                // is not reset in this method.
+                // opened, the method says so and returns with nothing written, and the wait cursor
+                // set above is not reset in this method.
                 textWriter = new StreamWriter(path);
             }
             catch
             {
+                MessageBox.Show("Unable to save the preset: " + path);
                 return;
             }
            

@@ -365,6 +365,7 @@ namespace BrivaNia
             catch
             {
                 MessageBox.Show("Invalid input: Instument Address");
+                return;
             }
 
             mainWindow2Pointer.t810InstrumentAddress.Background    = Brushes.White;
@@ -395,7 +396,10 @@ namespace BrivaNia
             }
 
             Hart_Command_Handler.setInteger(0, 1, Endianess);
-            Hart_Command_Handler.sendCommand(1, "Write CRC Order. ", true);
+            if(Hart_Command_Handler.sendCommand(1, "Write CRC Order. ", true) == MacroType.COMMAND_CODE_NOK)
+            {
+                return;
+            }
 
             Endianess = Hart_Command_Handler.getInteger(0, 1);
 
@@ -1355,8 +1359,8 @@ namespace BrivaNia
         {
             if( mainWindow2Pointer.DynamicVariablePrimaryVariableCode.BorderBrush == Brushes.White
              && mainWindow2Pointer.DynamicVariablesSecondaryVariableCode.BorderBrush == Brushes.White
-             && mainWindow2Pointer.DynamicVariablesSecondaryVariableCode.BorderBrush == Brushes.White
-             && mainWindow2Pointer.DynamicVariablesSecondaryVariableCode.BorderBrush == Brushes.White)
+             && mainWindow2Pointer.DynamicVariablesThirdVariableCode.BorderBrush == Brushes.White
+             && mainWindow2Pointer.DynamicVariablesFourthVariableCode.BorderBrush == Brushes.White)
             {
                 return;
             }
@@ -1956,8 +1960,10 @@ namespace BrivaNia
                 mainWindow2Pointer.MonitorLabel.Visibility = Visibility.Visible;
                 stopwatch.Start();
                 // Rendering fires once per frame on the UI thread, and both handlers throttle
-                // themselves with the shared stopwatch. Each call adds both handlers again, and
-                // nothing in this class removes them.
+                // themselves with the shared stopwatch. Both are removed before they are added, so
+                // repeated calls keep one of each.
+                CompositionTarget.Rendering -= CompositionTargetRendering;
+                CompositionTarget.Rendering -= CompositionTargetRendering2;
                 CompositionTarget.Rendering += CompositionTargetRendering;
                 CompositionTarget.Rendering += CompositionTargetRendering2;
             }
