@@ -55,18 +55,14 @@ namespace BrivaNia
             {
                 // Configuration mode was entered above, so from here on each failure leaves it again
                 // before returning.
-                MyDll.SetInteger(0, 1, 1);
-                MyDll.SendLongCommand(141, cardNumber, 1);
-                MyDll.WaitForResponse();
+                leaveConfigurationModeAfterFailure();
                 Cursor = System.Windows.Input.Cursors.Arrow;
                 return;
             }
             MyDll.WaitForResponse();
             if (!handleError(""))
             {
-                MyDll.SetInteger(0, 1, 1);
-                MyDll.SendLongCommand(141, cardNumber, 1);
-                MyDll.WaitForResponse();
+                leaveConfigurationModeAfterFailure();
                 Cursor = System.Windows.Input.Cursors.Arrow;
                 return;
             }
@@ -83,9 +79,7 @@ namespace BrivaNia
                 catch
                 {
                     System.Windows.MessageBox.Show("Invalid input");
-                    MyDll.SetInteger(0, 1, 1);
-                    MyDll.SendLongCommand(141, cardNumber, 1);
-                    MyDll.WaitForResponse();
+                    leaveConfigurationModeAfterFailure();
                     Cursor = System.Windows.Input.Cursors.Arrow;
                     return;
                 }
@@ -94,18 +88,14 @@ namespace BrivaNia
             MyDll.SendLongCommand(135, cardNumber, 2);
             if (!handleError(""))
             {
-                MyDll.SetInteger(0, 1, 1);
-                MyDll.SendLongCommand(141, cardNumber, 1);
-                MyDll.WaitForResponse();
+                leaveConfigurationModeAfterFailure();
                 Cursor = System.Windows.Input.Cursors.Arrow;
                 return;
             }
             MyDll.WaitForResponse();
             if (!handleError(""))
             {
-                MyDll.SetInteger(0, 1, 1);
-                MyDll.SendLongCommand(141, cardNumber, 1);
-                MyDll.WaitForResponse();
+                leaveConfigurationModeAfterFailure();
                 Cursor = System.Windows.Input.Cursors.Arrow;
                 return;
             }
@@ -137,6 +127,17 @@ namespace BrivaNia
             updateStatus();
             Cursor = System.Windows.Input.Cursors.Arrow;
             statusChange = false;
+        }
+
+        /// <summary>
+        /// Command 141 with 1, sent when a write inside the configuration-mode session has failed;
+        /// the error of the write itself has already been shown.
+        /// </summary>
+        private void leaveConfigurationModeAfterFailure()
+        {
+            MyDll.SetInteger(0, 1, 1);
+            MyDll.SendLongCommand(141, cardNumber, 1);
+            MyDll.WaitForResponse();
         }
 
         /// <summary>

@@ -99,26 +99,19 @@ namespace BrivaNia
         /// </summary>
         private void waitingForResponse()
         {
-            while (true)
+            whileLoopActive = true;
+
+            MyDll.SendLongCommand(0, mainWindow2Pointer.cardNumber, 0);
+            uint returnValue = 0;
+            returnValue = MyDll.GetErrorCode();
+
+            if (returnValue == 0)
             {
-                whileLoopActive = true;
-
-                MyDll.SendLongCommand(0, mainWindow2Pointer.cardNumber, 0);
-                uint returnValue = 0;
+                MyDll.WaitForResponse();
                 returnValue = MyDll.GetErrorCode();
-
-                if (returnValue == 0)
-                {
-                    MyDll.WaitForResponse();
-                    returnValue = MyDll.GetErrorCode();
-                    if (returnValue == 0)
-                    {
-                        break;
-                    }
-                }
-                return;
-
             }
+            if (returnValue != 0)
+                return;
 
             // Once the device answers, the bar climbs from 144 to 180 and the window closes.
             stopwatch.Start();
