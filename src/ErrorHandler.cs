@@ -22,9 +22,9 @@ namespace BrivaNia
             try
             {
                 errorCode = MyDll.GetErrorCode();
-            }catch(Exception ex)
+            }catch(Exception)
             {
-                return 0;
+                return MacroType.COMMAND_CODE_OK;
             }
             // Only code 15 reads the instrument error value to tell warnings from errors. Code 20
             // is always treated as a warning.
@@ -35,7 +35,7 @@ namespace BrivaNia
                     if (isWarning(errorValue))
                     {
                         error = error + errormsg;
-                        return 2;
+                        return MacroType.COMMAND_CODE_WARNING;
                     }
                     error = error + errormsg;
                     lenght = MyDll.GetMessageLength();
@@ -43,9 +43,9 @@ namespace BrivaNia
                         MessageBox.Show(error, "Error");                    
                     break;
                 case 0:
-                    return 0;
+                    return MacroType.COMMAND_CODE_OK;
                 case 20:
-                    return 2;
+                    return MacroType.COMMAND_CODE_WARNING;
                 default:
                     lenght = MyDll.GetMessageLength();
                     errorValue = MyDll.GetInstrumentError(errormsg);
@@ -53,7 +53,7 @@ namespace BrivaNia
                         MessageBox.Show(error+" Errorcode: "+errorCode+" Messagelenght: "+lenght+" ErrorValue "+errorValue);
                     break;
             }
-            return 1;
+            return MacroType.COMMAND_CODE_NOK;
         }
 
         public static uint getResponseCode()

@@ -10,13 +10,13 @@ namespace BrivaNia
     /// <summary>
     /// Hart Command Handler Class
     /// 
-    /// Handles the interface with the HartCommander.dll and handles sending and reciving data to the Hart Device
+    /// Handles the interface with the HartDll.dll and handles sending and reciving data to the Hart Device
     /// </summary>
     public static class Hart_Command_Handler
     {
         /* Variables for the Hart Command Handler */
         private static uint commandNumber;                      // Current command
-        private static uint handle = 0;                         // Current handle for the HartCommander DLL
+        private static uint handle = 0;                         // Current handle for the HartDll DLL
         public static uint lastResponseCode = 0;                // Last value of the staus byte 
         /// <summary>
         /// All state is static and shared. setCommandNumber must run before the set and get calls
@@ -183,7 +183,7 @@ namespace BrivaNia
         /// <param name="lenght">Number of bytes to write</param>
         /// <param name="function">The function that calls the send command</param>
         /// <returns>1 = error, 2 = warning, 0 = succes</returns>
-        public static int sendCommand(uint lenght, string function, bool errorMessage = true)
+        public static int sendCommand(uint lenght, string function, bool outputError = true)
         {
             if (extended)
             {
@@ -198,12 +198,11 @@ namespace BrivaNia
             }
             // A warning from the send step does not stop the exchange. Only an error returns
             // before waiting for the reply.
-            int returnVal = ErrorHandler.handleError("Uanble to send command: " + function, errorMessage);
-            if (returnVal == 1)
-                return 1;
+            if (ErrorHandler.handleError("Uanble to send command: " + function, outputError) == MacroType.COMMAND_CODE_NOK)
+                return MacroType.COMMAND_CODE_NOK;
             MyDll.WaitForResponse();
-            int returnValResponse = ErrorHandler.handleError("Unable to fetch variables" + function, errorMessage);
-            if (returnValResponse == 1)
+            int returnValResponse = ErrorHandler.handleError("Unable to fetch variables" + function, outputError);
+            if (returnValResponse == MacroType.COMMAND_CODE_NOK)
             {      
                 // Response code 16 is handled by command range: 122 to 253 triggers a re-login,
                 // except for the re-login command 162 itself, and 768 shows the join key note.
@@ -225,11 +224,11 @@ namespace BrivaNia
                     }
 
                 }              
-                return 1;
+                return MacroType.COMMAND_CODE_NOK;
             }                
-            else if (returnValResponse == 2)
-                return 2;
-            return 0;
+            else if (returnValResponse == MacroType.COMMAND_CODE_WARNING)
+                return MacroType.COMMAND_CODE_WARNING;
+            return MacroType.COMMAND_CODE_OK;
         }
 
         /// <summary>Get Response Code
@@ -238,8 +237,7 @@ namespace BrivaNia
         /// <returns>The response code</returns>
         public static uint getResponseCode()
         {
-            uint responseCode = ErrorHandler.getResponseCode();
-            return responseCode;
+            return ErrorHandler.getResponseCode();
         }
 
         /// <summary>Gets Data Length
@@ -270,7 +268,7 @@ namespace BrivaNia
             Hart_Command_Handler.setInteger(7, 1, GlobalVar.HART_ACCESS_LEVEL_OEM_PASSWORD[6]);
             Hart_Command_Handler.setInteger(8, 1, GlobalVar.HART_ACCESS_LEVEL_OEM_PASSWORD[7]);
             // A failed re-login is reported only through the message box shown by sendCommand.
-            int returnVal = Hart_Command_Handler.sendCommand(9, "Failed to Write Access Level Controll. ");
+            Hart_Command_Handler.sendCommand(9, "Failed to Write Access Level Controll. ");
         }
     }
 }

@@ -550,7 +550,7 @@ namespace BrivaNia
             }
             if (functionCodeChanged)
             {
-                t210Class.writeModbusFunctionCore();
+                t210Class.writeModbusFunctionCode();
                 functionCodeChanged = false;
                 Code3Button.BorderBrush = Brushes.Gray;
                 Code4Button.BorderBrush = Brushes.Gray;

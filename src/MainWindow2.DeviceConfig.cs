@@ -302,17 +302,16 @@ namespace BrivaNia
                 MessageBox.Show("Unable to set fix current mode while in multidrop mode(polling address unlike 0)");
                 return;
             }
-            float loop0;
-            int status;
+            float testCurrent;
 
             // UI buttons, stored in var
             if (LoopButton1.IsChecked == true)
             {
-                loop0 = 4.0f;
+                testCurrent = 4.0f;
             }
             else if (LoopButton2.IsChecked == true)
             {
-                loop0 = 20.0f;
+                testCurrent = 20.0f;
             }
             else if (LoopButton3.IsChecked == true)
             {
@@ -321,9 +320,9 @@ namespace BrivaNia
                     // Convert.ToSingle parses with the current culture, so the decimal separator
                     // follows the Windows regional settings. A string that does not parse throws
                     // and lands in the catch below.
-                    loop0 = Convert.ToSingle(LoopInput3.Text);
+                    testCurrent = Convert.ToSingle(LoopInput3.Text);
                     // Bounds are inclusive: 4 and 20 pass, while 3.99 and 20.01 are refused.
-                    if (loop0 > 20.0f || loop0 < 4.0f)
+                    if (testCurrent > 20.0f || testCurrent < 4.0f)
                     {
                         MessageBox.Show("Test current must be between 4 and 20mA.", "Invalid number");
                         return;
@@ -342,21 +341,20 @@ namespace BrivaNia
             }
 
             Hart_Command_Handler.setCommandNumber(40);
-            Hart_Command_Handler.setFloat(0, loop0);
-            status = Hart_Command_Handler.sendCommand(4, "Unable to set fixed current mode: ", true);
-            // Status 1 ends here, without the dialog or the exit command.
-            if (status == 1)
+            Hart_Command_Handler.setFloat(0, testCurrent);
+            // A failed send ends here, without the dialog or the exit command.
+            if (Hart_Command_Handler.sendCommand(4, "Unable to set fixed current mode: ", true) == MacroType.COMMAND_CODE_NOK)
             {
                 return;
             }
 
             // This modal box holds the device at the fixed current until OK is pressed. Only then
             // is the exit command sent.
-            MessageBox.Show("Instrument should now keep a steady current of " + loop0 + "mA. Press OK to end", "Loop Test");
+            MessageBox.Show("Instrument should now keep a steady current of " + testCurrent + "mA. Press OK to end", "Loop Test");
 
             // A level of 0 is sent to leave fixed current mode.
             Hart_Command_Handler.setFloat(0, 0);
-            status = Hart_Command_Handler.sendCommand(4, "Unable to return from fixed current mode: ", true);
+            Hart_Command_Handler.sendCommand(4, "Unable to return from fixed current mode: ", true);
         }
 
         //

@@ -200,7 +200,7 @@ namespace BrivaNia
             t810Class.readModbusConfig();
 
             t810Class.setInternalMaxDevVarT910();
-            t810Class.fillHartDevvarCodeListForT910();
+            t810Class.fillHartDevVarCodeListForT910();
 
             t810StatusVariableSetup.SelectedIndex = 0;
             t810Class.readDynamicVariableAssignment();
@@ -546,12 +546,12 @@ namespace BrivaNia
                 return null;
             }
 
-            for (indexType = 0; indexType < listOfUnits.unitList[Convert.ToInt32(indexClass)].types.Count; indexType++)
+            for (indexType = 0; indexType < listOfUnits.unitList[indexClass].types.Count; indexType++)
             {
 
-                if (listOfUnits.unitList[Convert.ToInt32(indexClass)].types[indexType].unitID == varUnit)
+                if (listOfUnits.unitList[indexClass].types[indexType].unitID == varUnit)
                 {
-                    return listOfUnits.unitList[Convert.ToInt32(indexClass)].types[indexType].unitType;
+                    return listOfUnits.unitList[indexClass].types[indexType].unitType;
                 }
             }
 
@@ -583,11 +583,11 @@ namespace BrivaNia
                 SelectedUnit.SelectedIndex = -1;
 
                 //sett til valget som passer (equals 
-                for (indexType = 0; indexType < listOfUnits.unitList[Convert.ToInt32(indexClass)].types.Count; indexType++)
+                for (indexType = 0; indexType < listOfUnits.unitList[indexClass].types.Count; indexType++)
                 {
-                    SelectedUnit.Items.Add(listOfUnits.unitList[Convert.ToInt32(indexClass)].types[indexType].unitType);
+                    SelectedUnit.Items.Add(listOfUnits.unitList[indexClass].types[indexType].unitType);
 
-                    if (listOfUnits.unitList[Convert.ToInt32(indexClass)].types[indexType].unitID == PVRangeUnit)
+                    if (listOfUnits.unitList[indexClass].types[indexType].unitID == PVRangeUnit)
                     {
                         SelectedUnit.SelectedIndex = indexType;
                     }

@@ -369,10 +369,9 @@ namespace BrivaNia
 		public void readLongTag()
 		{
 			Hart_Command_Handler.setCommandNumber(20);
-			int hartError = Hart_Command_Handler.sendCommand(0, "Read Long Tag", true);
 
-			// Only a result of 1 stops here. Any other value is treated as success.
-			if (hartError == 1) return;
+			// Only COMMAND_CODE_NOK stops here. Any other value is treated as success.
+			if (Hart_Command_Handler.sendCommand(0, "Read Long Tag", true) == MacroType.COMMAND_CODE_NOK) return;
 
 			byte[] longTag = new byte[32];
 
@@ -385,8 +384,7 @@ namespace BrivaNia
 				else { longTag[i] = Convert.ToByte(Hart_Command_Handler.getInteger(i, 1)); }
 
 			}
-			string longTagString = Encoding.ASCII.GetString(longTag);
-			DeviceConfigLongTag.Text = longTagString;
+			DeviceConfigLongTag.Text = Encoding.ASCII.GetString(longTag);
 			// Setting Text above raises TextChanged, which turns the box yellow, so the white
 			// reset must come after it or a freshly read tag would show as edited.
 			DeviceConfigLongTag.Background = System.Windows.Media.Brushes.White;
@@ -409,9 +407,9 @@ namespace BrivaNia
 				// padded with zero bytes, the value that readLongTag turns back into spaces.
 				for (uint i = 0; i < 32; i++)
 				{
-					if (i < (long)longTag.Length)
+					if (i < longTag.Length)
 					{
-						Hart_Command_Handler.setInteger(i, 1, (uint)longTag[i]);
+						Hart_Command_Handler.setInteger(i, 1, longTag[i]);
 					}
 					else
 					{
@@ -427,9 +425,7 @@ namespace BrivaNia
 
 
 			// The 32 matches the 32 bytes set in the loop above.
-			int hartError = Hart_Command_Handler.sendCommand(32, "Write Long Tag", true);
-
-			if (hartError == 1) return;
+			if (Hart_Command_Handler.sendCommand(32, "Write Long Tag", true) == MacroType.COMMAND_CODE_NOK) return;
 
 			// The read-back shows the tag as the device stored it and clears the yellow highlight.
 			readLongTag();

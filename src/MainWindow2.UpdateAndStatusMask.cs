@@ -757,12 +757,12 @@ namespace BrivaNia
 
         }
 
-        private void t810HartDewarCodeList_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        private void t810HartDevVarCodeList_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             // Unlike the other selectors this one has no readValues check, so any selection change
             // marks it. The classification list is refilled to match the chosen code.
             t810Class.fillDeviceVariableCodeClassification();
-            t810ConfigHartDewarCodeList.BorderBrush = Brushes.Yellow;
+            t810ConfigHartDevVarCodeList.BorderBrush = Brushes.Yellow;
         }
 
         private void WriteModbusDeviceVariableSetup_Click(object sender, RoutedEventArgs e)
@@ -883,11 +883,11 @@ namespace BrivaNia
             // the device resets. onResetWindowClose restarts it.
             t810Class.stopMinotorStatus();
             Hart_Command_Handler.setCommandNumber(42);
-            int errorHandled = Hart_Command_Handler.sendCommand((ushort)Hart_Command_Handler.MessageType.READ,
+            int result = Hart_Command_Handler.sendCommand((ushort)Hart_Command_Handler.MessageType.READ,
                 "Resetting Device. ", true);
-            // A return value of 1 means sendCommand has already reported the error, so the reset
+            // COMMAND_CODE_NOK means sendCommand has already reported the error, so the reset
             // window is not opened.
-            if (errorHandled == 1)
+            if (result == MacroType.COMMAND_CODE_NOK)
                 return;
             // The window gets this instance so it can call onResetWindowClose when it closes.
             ResetWindow window = new ResetWindow(this);

@@ -173,7 +173,7 @@ namespace BrivaNia
 
 
         [DllImport("HartDll.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Ansi, ExactSpelling = true, EntryPoint = "_SetFloat@8")]
-        public static extern void SetFloat([MarshalAs(UnmanagedType.U4)] UInt32 command, float byte_count);
+        public static extern void SetFloat([MarshalAs(UnmanagedType.U4)] UInt32 offset, float value);
 
 
         [DllImport("HartDll.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Ansi, ExactSpelling = true, EntryPoint = "_SetInteger@12")]

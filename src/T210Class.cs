@@ -107,34 +107,34 @@ namespace BrivaNia
             if (!mainWindow2pointer.handleError("")) return;
             
             mainWindow2pointer.PrimaryVariableCode.SelectedIndex = Convert.ToInt32(MyDll.GetInteger(0, 1));
-            uint dataPrimaryVariableCode = MyDll.GetInteger(1, 1);
+            uint variableCode = MyDll.GetInteger(1, 1);
             // A code of 0xFA is shown as entry 4 instead of being used as an index. The primary
             // code above has no such mapping.
-            if (dataPrimaryVariableCode != 0xFA)
+            if (variableCode != 0xFA)
             {
-                mainWindow2pointer.SecondaryVariableCode.SelectedIndex = Convert.ToInt32(dataPrimaryVariableCode);
+                mainWindow2pointer.SecondaryVariableCode.SelectedIndex = Convert.ToInt32(variableCode);
             }
             else
             {
                 mainWindow2pointer.SecondaryVariableCode.SelectedIndex = 4;
             }
 
-            dataPrimaryVariableCode = MyDll.GetInteger(2, 1);
+            variableCode = MyDll.GetInteger(2, 1);
 
-            if (dataPrimaryVariableCode != 0xFA)
+            if (variableCode != 0xFA)
             {
-                mainWindow2pointer.ThirdVariableCode.SelectedIndex = Convert.ToInt32(dataPrimaryVariableCode);
+                mainWindow2pointer.ThirdVariableCode.SelectedIndex = Convert.ToInt32(variableCode);
             }
             else
             {
                 mainWindow2pointer.ThirdVariableCode.SelectedIndex = 4;
             }
 
-            dataPrimaryVariableCode = MyDll.GetInteger(3, 1);
+            variableCode = MyDll.GetInteger(3, 1);
 
-            if (dataPrimaryVariableCode != 0xFA)
+            if (variableCode != 0xFA)
             {
-                mainWindow2pointer.ForthVariabelCode.SelectedIndex = Convert.ToInt32(dataPrimaryVariableCode);
+                mainWindow2pointer.ForthVariabelCode.SelectedIndex = Convert.ToInt32(variableCode);
             }
             else
             {
@@ -171,7 +171,7 @@ namespace BrivaNia
             mainWindow2pointer.ScalingFactorVariable1.Text = "" + MyDll.GetFloat(3);
             if (mainWindow2pointer.softwareRevision >= 7)
             {
-                mainWindow2pointer.offset1.Text = "" + Convert.ToSingle(MyDll.GetFloat(8));
+                mainWindow2pointer.offset1.Text = "" + MyDll.GetFloat(8);
             }
 
             MyDll.SetInteger(0, 1, 2);
@@ -211,7 +211,7 @@ namespace BrivaNia
             if (!mainWindow2pointer.handleError("")) return;
 
             uint unitID = MyDll.GetInteger(1, 1);
-            uint pvClass = MyDll.GetInteger(0, 1);
+            uint classCode = MyDll.GetInteger(0, 1);
             int indexClass;
             int indexList;
 
@@ -221,13 +221,13 @@ namespace BrivaNia
                 // selection and the unitList[-1] lookup below throws. The empty catch swallows
                 // that, so the remaining variables keep their old selections, and the
                 // function-code read after the catch still runs.
-                indexClass = listOfUnits.unitList.FindIndex(a => a.typeNumber == pvClass);
-                mainWindow2pointer.Variable0UnitClass.SelectedIndex = Convert.ToInt32(indexClass);
+                indexClass = listOfUnits.unitList.FindIndex(a => a.typeNumber == classCode);
+                mainWindow2pointer.Variable0UnitClass.SelectedIndex = indexClass;
 
                 // The loop does not break, so if two units share an ID the last one is selected.
-                for (indexList = 0; indexList < listOfUnits.unitList[Convert.ToInt32(indexClass)].types.Count; indexList++)
+                for (indexList = 0; indexList < listOfUnits.unitList[indexClass].types.Count; indexList++)
                 {
-                    if (listOfUnits.unitList[Convert.ToInt32(indexClass)].types[indexList].unitID == unitID)
+                    if (listOfUnits.unitList[indexClass].types[indexList].unitID == unitID)
                     {
                         mainWindow2pointer.Variable0VariableList.SelectedIndex = indexList;
                     }
@@ -235,27 +235,27 @@ namespace BrivaNia
 
 
                 unitID = MyDll.GetInteger(3, 1);
-                pvClass = MyDll.GetInteger(2, 1);
-                indexClass = listOfUnits.unitList.FindIndex(a => a.typeNumber == pvClass);
-                mainWindow2pointer.Variable1UnitClass.SelectedIndex = Convert.ToInt32(indexClass);
+                classCode = MyDll.GetInteger(2, 1);
+                indexClass = listOfUnits.unitList.FindIndex(a => a.typeNumber == classCode);
+                mainWindow2pointer.Variable1UnitClass.SelectedIndex = indexClass;
 
-                for (indexList = 0; indexList < listOfUnits.unitList[Convert.ToInt32(indexClass)].types.Count; indexList++)
+                for (indexList = 0; indexList < listOfUnits.unitList[indexClass].types.Count; indexList++)
                 {
-                    if (listOfUnits.unitList[Convert.ToInt32(indexClass)].types[indexList].unitID == unitID)
+                    if (listOfUnits.unitList[indexClass].types[indexList].unitID == unitID)
                     {
                         mainWindow2pointer.Variable1VariableList.SelectedIndex = indexList;
                     }
                 }
 
                 unitID = MyDll.GetInteger(5, 1);
-                pvClass = MyDll.GetInteger(4, 1);
-                indexClass = listOfUnits.unitList.FindIndex(a => a.typeNumber == pvClass);
-                mainWindow2pointer.Variable2UnitClass.SelectedIndex = Convert.ToInt32(indexClass);
+                classCode = MyDll.GetInteger(4, 1);
+                indexClass = listOfUnits.unitList.FindIndex(a => a.typeNumber == classCode);
+                mainWindow2pointer.Variable2UnitClass.SelectedIndex = indexClass;
 
 
-                for (indexList = 0; indexList < listOfUnits.unitList[Convert.ToInt32(indexClass)].types.Count; indexList++)
+                for (indexList = 0; indexList < listOfUnits.unitList[indexClass].types.Count; indexList++)
                 {
-                    if (listOfUnits.unitList[Convert.ToInt32(indexClass)].types[indexList].unitID == unitID)
+                    if (listOfUnits.unitList[indexClass].types[indexList].unitID == unitID)
                     {
                         mainWindow2pointer.Variable2VariableList.SelectedIndex = indexList;
                     }
@@ -263,13 +263,13 @@ namespace BrivaNia
 
 
                 unitID = MyDll.GetInteger(7, 1);
-                pvClass = MyDll.GetInteger(6, 1);
-                indexClass = listOfUnits.unitList.FindIndex(a => a.typeNumber == pvClass);
-                mainWindow2pointer.Variable3UnitClass.SelectedIndex = Convert.ToInt32(indexClass);
+                classCode = MyDll.GetInteger(6, 1);
+                indexClass = listOfUnits.unitList.FindIndex(a => a.typeNumber == classCode);
+                mainWindow2pointer.Variable3UnitClass.SelectedIndex = indexClass;
 
-                for (indexList = 0; indexList < listOfUnits.unitList[Convert.ToInt32(indexClass)].types.Count; indexList++)
+                for (indexList = 0; indexList < listOfUnits.unitList[indexClass].types.Count; indexList++)
                 {
-                    if (listOfUnits.unitList[Convert.ToInt32(indexClass)].types[indexList].unitID == unitID)
+                    if (listOfUnits.unitList[indexClass].types[indexList].unitID == unitID)
                     {
                         mainWindow2pointer.Variable3VariableList.SelectedIndex = indexList;
                     }
@@ -1003,7 +1003,7 @@ namespace BrivaNia
         /// <summary>
         /// With neither button checked, function 3 is sent.
         /// </summary>
-        public void writeModbusFunctionCore()
+        public void writeModbusFunctionCode()
         {
             uint function;
 
@@ -1188,7 +1188,7 @@ namespace BrivaNia
             // Reads with command number 15 and saves the reply as a command 35 script line: units
             // from byte 2 at 0, upper from float 3 at 1, lower from float 7 at 5, 1+4+4 = 9 bytes.
             Hart_Command_Handler.setCommandNumber(15);
-            if (Hart_Command_Handler.sendCommand(0, "34", true) == 1) return;
+            if (Hart_Command_Handler.sendCommand(0, "34", true) == MacroType.COMMAND_CODE_NOK) return;
 
             float sUpperRange = Hart_Command_Handler.getFloat(3);
             float sLowerRange = Hart_Command_Handler.getFloat(7);
@@ -1203,7 +1203,7 @@ namespace BrivaNia
         private void storeCommand17(TextWriter path)
         {
             Hart_Command_Handler.setCommandNumber(12);
-            if (Hart_Command_Handler.sendCommand(0, "17", true) == 1) return;
+            if (Hart_Command_Handler.sendCommand(0, "17", true) == MacroType.COMMAND_CODE_NOK) return;
             String dMessage = Hart_Command_Handler.getString(0, 24);
             path.WriteLine("& 17 1 24");
             path.WriteLine("s 0 24 " + dMessage);
@@ -1221,28 +1221,28 @@ namespace BrivaNia
         private void storeCommand18(TextWriter path)
         {
             Hart_Command_Handler.setCommandNumber(13);
-            if (Hart_Command_Handler.sendCommand(0, "18", true) == 1) return;
+            if (Hart_Command_Handler.sendCommand(0, "18", true) == MacroType.COMMAND_CODE_NOK) return;
 
-            String fDate = Hart_Command_Handler.getString(0, 6);
-            String fTag = Hart_Command_Handler.getString(6, 12);
-            // Date 6 bytes, tag 12 bytes, serial 3 bytes: 21 bytes in the header.
-            uint fDeviceSerialNumber = Hart_Command_Handler.getInteger(18, 3);
+            String tag = Hart_Command_Handler.getString(0, 6);
+            String descriptor = Hart_Command_Handler.getString(6, 12);
+            // Tag 6 bytes, descriptor 12 bytes, date 3 bytes: 21 bytes in the header.
+            uint date = Hart_Command_Handler.getInteger(18, 3);
 
             path.WriteLine("& 18 3 21");
-            path.WriteLine("s 0 6 " + fDate);
-            path.WriteLine("s 6 12 " + fTag);
-            path.WriteLine("u 18 3 " + fDeviceSerialNumber);
+            path.WriteLine("s 0 6 " + tag);
+            path.WriteLine("s 6 12 " + descriptor);
+            path.WriteLine("u 18 3 " + date);
         }
 
         private void storeCommand19(TextWriter path)
         {
             Hart_Command_Handler.setCommandNumber(16);
-            if (Hart_Command_Handler.sendCommand(0, "19", true) == 1) return;
+            if (Hart_Command_Handler.sendCommand(0, "19", true) == MacroType.COMMAND_CODE_NOK) return;
 
-            uint fLongTag = Hart_Command_Handler.getInteger(0, 3);
+            uint finalAssemblyNumber = Hart_Command_Handler.getInteger(0, 3);
 
             path.WriteLine("& 19 1 3");
-            path.WriteLine("u 0 3 " + fLongTag);
+            path.WriteLine("u 0 3 " + finalAssemblyNumber);
         }
 
         private void enterConfigurationMode(TextWriter path)
@@ -1260,7 +1260,7 @@ namespace BrivaNia
         private void storeCommand201(TextWriter path)
         {
             Hart_Command_Handler.setCommandNumber(200);
-            if (Hart_Command_Handler.sendCommand(0, "", true) == 1) return;
+            if (Hart_Command_Handler.sendCommand(0, "", true) == MacroType.COMMAND_CODE_NOK) return;
             uint address = Hart_Command_Handler.getInteger(0, 1);
 
             path.WriteLine("& 201 1 1");
@@ -1270,7 +1270,7 @@ namespace BrivaNia
         private void storeCommand205(TextWriter path)
         {
             Hart_Command_Handler.setCommandNumber(204);
-            if (Hart_Command_Handler.sendCommand(0, "", true) == 1) return;
+            if (Hart_Command_Handler.sendCommand(0, "", true) == MacroType.COMMAND_CODE_NOK) return;
             uint data = Hart_Command_Handler.getInteger(0, 1);
 
             path.WriteLine("& 205 1 1");
@@ -1279,7 +1279,7 @@ namespace BrivaNia
         private void storeCommand203(TextWriter path)
         {
             Hart_Command_Handler.setCommandNumber(202);
-            if (Hart_Command_Handler.sendCommand(0, "", true) == 1) return;
+            if (Hart_Command_Handler.sendCommand(0, "", true) == MacroType.COMMAND_CODE_NOK) return;
             uint baudrate = Hart_Command_Handler.getInteger(0, 2);
             uint parity = Hart_Command_Handler.getInteger(2, 1);
             uint dataBits = Hart_Command_Handler.getInteger(3, 1);
@@ -1298,7 +1298,7 @@ namespace BrivaNia
         {
             Hart_Command_Handler.setCommandNumber(143);
             Hart_Command_Handler.setInteger(0, 1, index);
-            if (Hart_Command_Handler.sendCommand(1, "134", true) == 1) return;
+            if (Hart_Command_Handler.sendCommand(1, "134", true) == MacroType.COMMAND_CODE_NOK) return;
 
             uint varNum = Hart_Command_Handler.getInteger(0, 2);
             uint dtype = Hart_Command_Handler.getInteger(2, 1);
@@ -1321,7 +1321,7 @@ namespace BrivaNia
         private void storeCommand139(TextWriter path)
         {
             Hart_Command_Handler.setCommandNumber(140);
-            if (Hart_Command_Handler.sendCommand(0, "", true) == 1) return;
+            if (Hart_Command_Handler.sendCommand(0, "", true) == MacroType.COMMAND_CODE_NOK) return;
 
             uint pvClass = Hart_Command_Handler.getInteger(0, 1);
             uint pvUnitId = Hart_Command_Handler.getInteger(1, 1);
@@ -1357,7 +1357,7 @@ namespace BrivaNia
         private void storeCommand51(TextWriter path)
         {
             Hart_Command_Handler.setCommandNumber(50);
-            if (Hart_Command_Handler.sendCommand(0, "", true) == 1) return;
+            if (Hart_Command_Handler.sendCommand(0, "", true) == MacroType.COMMAND_CODE_NOK) return;
 
             uint variable1 = Hart_Command_Handler.getInteger(0, 1);
             uint variable2 = Hart_Command_Handler.getInteger(1, 1);
@@ -1374,7 +1374,7 @@ namespace BrivaNia
         private void storeCommand212(TextWriter path)
         {
             Hart_Command_Handler.setCommandNumber(214);
-            if (Hart_Command_Handler.sendCommand(0, "", true) == 1) return;
+            if (Hart_Command_Handler.sendCommand(0, "", true) == MacroType.COMMAND_CODE_NOK) return;
             uint function = Hart_Command_Handler.getInteger(0, 1);
 
             path.WriteLine("& 212 1 1");
@@ -1384,15 +1384,15 @@ namespace BrivaNia
         private void storeCommand138(TextWriter path)
         {
             Hart_Command_Handler.setCommandNumber(14);
-            if (Hart_Command_Handler.sendCommand(0, "", true) == 1) return;
+            if (Hart_Command_Handler.sendCommand(0, "", true) == MacroType.COMMAND_CODE_NOK) return;
 
-            uint index = Hart_Command_Handler.getInteger(3, 1);
+            uint limitUnit = Hart_Command_Handler.getInteger(3, 1);
             float uNL = Hart_Command_Handler.getFloat(4);
             float lNL = Hart_Command_Handler.getFloat(8);
             float minSpan = Hart_Command_Handler.getFloat(12);
 
             path.WriteLine("& 138 5 14");
-            path.WriteLine("u 0 1 " + index);
+            path.WriteLine("u 0 1 " + limitUnit);
             path.WriteLine("f 1 " + uNL);
             path.WriteLine("f 5 " + lNL);
             path.WriteLine("f 9 " + minSpan);
@@ -1403,7 +1403,7 @@ namespace BrivaNia
         private void storeCommand136(TextWriter path)
         {
             Hart_Command_Handler.setCommandNumber(146);
-            if (Hart_Command_Handler.sendCommand(0, "136", true) == 1) return;
+            if (Hart_Command_Handler.sendCommand(0, "136", true) == MacroType.COMMAND_CODE_NOK) return;
 
             uint pvOption = Hart_Command_Handler.getInteger(0, 1);
             uint regOption = Hart_Command_Handler.getInteger(1, 1);
@@ -1422,14 +1422,14 @@ namespace BrivaNia
         private void storeCommand137(TextWriter path)
         {
             Hart_Command_Handler.setCommandNumber(146);
-            if (Hart_Command_Handler.sendCommand(0, "136", true) == 1) return;
+            if (Hart_Command_Handler.sendCommand(0, "136", true) == MacroType.COMMAND_CODE_NOK) return;
 
-            uint registerOption = Hart_Command_Handler.getInteger(0, 1);
-            if (registerOption == 1)
+            uint rangeSource = Hart_Command_Handler.getInteger(0, 1);
+            if (rangeSource == 1)
             {
                 Hart_Command_Handler.setCommandNumber(145);
                 Hart_Command_Handler.setInteger(0, 1, 0);
-                if (Hart_Command_Handler.sendCommand(1, "137", true) == 1) return;
+                if (Hart_Command_Handler.sendCommand(1, "137", true) == MacroType.COMMAND_CODE_NOK) return;
 
                 uint upperRangeReg = Hart_Command_Handler.getInteger(0, 2);
                 uint lowerRangeReg = Hart_Command_Handler.getInteger(2, 2);
@@ -1446,7 +1446,7 @@ namespace BrivaNia
         private void storeCommand213(TextWriter path)
         {
             Hart_Command_Handler.setCommandNumber(215);
-            if (Hart_Command_Handler.sendCommand(0, "", true) == 1) return;
+            if (Hart_Command_Handler.sendCommand(0, "", true) == MacroType.COMMAND_CODE_NOK) return;
             uint code = Hart_Command_Handler.getInteger(0, 1);
 
             path.WriteLine("& 213 1 1");
@@ -1456,12 +1456,12 @@ namespace BrivaNia
         private void storeCommad135(TextWriter path)
         {
             Hart_Command_Handler.setCommandNumber(144);
-            if (Hart_Command_Handler.sendCommand(0, "", true) == 1) return;
+            if (Hart_Command_Handler.sendCommand(0, "", true) == MacroType.COMMAND_CODE_NOK) return;
 
-            uint handler = Hart_Command_Handler.getInteger(0, 2);
+            uint status = Hart_Command_Handler.getInteger(0, 2);
 
             path.WriteLine("& 135 1 2");
-            path.WriteLine("u 0 2 " + handler);
+            path.WriteLine("u 0 2 " + status);
         }
 
         public void addInfo(TextWriter path)

@@ -529,7 +529,7 @@ namespace BrivaNia
             mainWindow2Pointer.t810ModbusPostResponseDelay.Background = Brushes.White;
         }
 
-        public void fillHartDewarCodeList()
+        public void fillHartDevVarCodeList()
         {
             const uint READ_DEVICE_VARIABLE_CLASSIFICATION = 9;
             ComboBox[] burstConfigBoxes = { mainWindow2Pointer.burstConfigSlotWrite0,
@@ -586,7 +586,7 @@ namespace BrivaNia
                         if(listOfUnits.unitList[k].typeNumber == Convert.ToInt32(classification))
                         {
                             classificationPos = k;
-                            mainWindow2Pointer.t810ConfigHartDewarCodeList.Items.Add((i + noOfVaribles) + " " + listOfUnits.unitList[k].type);
+                            mainWindow2Pointer.t810ConfigHartDevVarCodeList.Items.Add((i + noOfVaribles) + " " + listOfUnits.unitList[k].type);
                             mainWindow2Pointer.DynamicVariablePrimaryVariableCode.Items.Add((i + noOfVaribles) + " " + listOfUnits.unitList[k].type);
                             mainWindow2Pointer.DynamicVariablesSecondaryVariableCode.Items.Add((i + noOfVaribles) + " " + listOfUnits.unitList[k].type);
                             mainWindow2Pointer.DynamicVariablesThirdVariableCode.Items.Add((i + noOfVaribles) + " " + listOfUnits.unitList[k].type);
@@ -619,7 +619,7 @@ namespace BrivaNia
                 {
                     if(listOfUnits.unitList[j].typeNumber == Convert.ToInt32(classification))
                     {
-                        mainWindow2Pointer.t810ConfigHartDewarCodeList.Items.Add(classification + " " + listOfUnits.unitList[j].type);                       
+                        mainWindow2Pointer.t810ConfigHartDevVarCodeList.Items.Add(classification + " " + listOfUnits.unitList[j].type);                       
                     }
                 }
             }
@@ -627,7 +627,7 @@ namespace BrivaNia
 
 
 
-        public void fillActiveHartDewarCodeList()
+        public void fillActiveHartDevVarCodeList()
         {
             ComboBox[] burstConfigBoxes = { mainWindow2Pointer.burstConfigSlotWrite0,
             mainWindow2Pointer.burstConfigSlotWrite1,
@@ -667,10 +667,10 @@ namespace BrivaNia
         }
 
         
-        public void fillHartDevvarCodeListForT910()
+        public void fillHartDevVarCodeListForT910()
         {
             createDevVarListForT910();
-            fillActiveHartDewarCodeList();
+            fillActiveHartDevVarCodeList();
         }
 
 
@@ -720,7 +720,7 @@ namespace BrivaNia
             {
                 if(classificationRW_T910 == devVarListT910new[i])
                 {
-                    mainWindow2Pointer.t810ConfigHartDewarCodeList.SelectedIndex = i;
+                    mainWindow2Pointer.t810ConfigHartDevVarCodeList.SelectedIndex = i;
                 }
             }
 
@@ -799,7 +799,7 @@ namespace BrivaNia
                 }
             }
 
-            mainWindow2Pointer.t810ConfigHartDewarCodeList.BorderBrush = Brushes.Gray;
+            mainWindow2Pointer.t810ConfigHartDevVarCodeList.BorderBrush = Brushes.Gray;
             mainWindow2Pointer.t810ConfigInternalUnit.BorderBrush = Brushes.Gray;
 
             mainWindow2Pointer.t810ConfigValueScaling.Background  = Brushes.White;
@@ -830,7 +830,7 @@ namespace BrivaNia
                     // list must therefore hold one entry per array element in the same order.
                     // createDevVarListForT910 adds nothing for a code missing from the unit list,
                     // and that would shift every later position.
-                    classification = devVarListT910new[mainWindow2Pointer.t810ConfigHartDewarCodeList.SelectedIndex];
+                    classification = devVarListT910new[mainWindow2Pointer.t810ConfigHartDevVarCodeList.SelectedIndex];
                     classificationRW_T910 = classification;
                 }
                 else
@@ -865,7 +865,7 @@ namespace BrivaNia
             const uint READ_DEVICE_VARIABLE_UNIT = 54;
             Hart_Command_Handler.setCommandNumber(READ_DEVICE_VARIABLE_UNIT);
             
-            uint devVarIndex = Convert.ToUInt32(mainWindow2Pointer.t810ConfigHartDewarCodeList.SelectedIndex);
+            uint devVarIndex = Convert.ToUInt32(mainWindow2Pointer.t810ConfigHartDevVarCodeList.SelectedIndex);
             Hart_Command_Handler.setInteger(0, 1, devVarIndex);
 
             int result = Hart_Command_Handler.sendCommand(1, "Fill Device Variable Classification", true);
@@ -1041,7 +1041,7 @@ namespace BrivaNia
                 return true;
             }
 
-            mainWindow2Pointer.t810ConfigHartDewarCodeList.BorderBrush = System.Windows.Media.Brushes.Gray;
+            mainWindow2Pointer.t810ConfigHartDevVarCodeList.BorderBrush = System.Windows.Media.Brushes.Gray;
             mainWindow2Pointer.t810ConfigInternalUnit.BorderBrush = System.Windows.Media.Brushes.White;
             mainWindow2Pointer.t810ConfigValueScaling.Background  = Brushes.White;
             mainWindow2Pointer.t810ConfigValueOffset.Background = Brushes.White;
