@@ -17,8 +17,7 @@ namespace BrivaNia
             // The shown text is the product version from the running assembly's file resources,
             // not its assembly version.
             FileVersionInfo info = FileVersionInfo.GetVersionInfo(assem.Location);
-            string build = info.ProductVersion;
-            versionNumber.Text = build;
+            versionNumber.Text = info.ProductVersion;
         }
 
         private void closeButton_Click(object sender, RoutedEventArgs e)

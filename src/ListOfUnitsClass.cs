@@ -35,41 +35,41 @@ namespace BrivaNia
         {
             // Position 0. This is also the class every unassigned unit code falls back to, through
             // the zero default in unitToClass.
-            unitList.Add(new UnitClass("Device Variable Not Classified", 0x00));      // Unit code 0
-            unitList.Add(new UnitClass("Temperature", 0x40));                        // Unit code 64
-            unitList.Add(new UnitClass("Pressure", 0x41));                           // Unit code 65
-            unitList.Add(new UnitClass("Volumetric Flow", 0x42));                    // Unit code 66
-            unitList.Add(new UnitClass("Velocity", 0x43));                           // Unit code 67
-            unitList.Add(new UnitClass("Volume", 0x44));                             // Unit code 68
-            unitList.Add(new UnitClass("Length", 0x45));                             // Unit code 69
-            unitList.Add(new UnitClass("Time", 0x46));                               // Unit code 70
-            unitList.Add(new UnitClass("Mass", 0x47));                               // Unit code 71
-            unitList.Add(new UnitClass("Mass Flow", 0x48));                          // Unit code 72
-            unitList.Add(new UnitClass("Mass Per Volume", 0x49));                    // Unit code 73
-            unitList.Add(new UnitClass("Viscosity", 0x4A));                          // Unit code 74
-            unitList.Add(new UnitClass("Angular Velocity", 0x4B));                   // Unit code 75
+            unitList.Add(new UnitClass("Device Variable Not Classified", 0x00));      // Class code 0
+            unitList.Add(new UnitClass("Temperature", 0x40));                        // Class code 64
+            unitList.Add(new UnitClass("Pressure", 0x41));                           // Class code 65
+            unitList.Add(new UnitClass("Volumetric Flow", 0x42));                    // Class code 66
+            unitList.Add(new UnitClass("Velocity", 0x43));                           // Class code 67
+            unitList.Add(new UnitClass("Volume", 0x44));                             // Class code 68
+            unitList.Add(new UnitClass("Length", 0x45));                             // Class code 69
+            unitList.Add(new UnitClass("Time", 0x46));                               // Class code 70
+            unitList.Add(new UnitClass("Mass", 0x47));                               // Class code 71
+            unitList.Add(new UnitClass("Mass Flow", 0x48));                          // Class code 72
+            unitList.Add(new UnitClass("Mass Per Volume", 0x49));                    // Class code 73
+            unitList.Add(new UnitClass("Viscosity", 0x4A));                          // Class code 74
+            unitList.Add(new UnitClass("Angular Velocity", 0x4B));                   // Class code 75
             // Position 13 (Area). No block below adds units here, and no unitToClass entry is set
             // to 13, so this class always stays empty.
-            unitList.Add(new UnitClass("Area", 0x4C));                               // Unit code 76
-            unitList.Add(new UnitClass("Energy (Work)", 0x4D));                      // Unit code 77
-            unitList.Add(new UnitClass("Force", 0x4E));                              // Unit code 78
-            unitList.Add(new UnitClass("Power", 0x4F));                              // Unit code 79
-            unitList.Add(new UnitClass("Frequency", 0x50));                          // Unit code 80
-            unitList.Add(new UnitClass("Analytical", 0x51));                         // Unit code 81
-            unitList.Add(new UnitClass("Capacitence", 0x52));                        // Unit code 82
-            unitList.Add(new UnitClass("Electromotive Force/Electric Potential", 0x53)); // Unit code 83
-            unitList.Add(new UnitClass("Current", 0x54));                            // Unit code 84
-            unitList.Add(new UnitClass("Resistance", 0x55));                         // Unit code 85
-            unitList.Add(new UnitClass("Angle", 0x56));                              // Unit code 86
-            unitList.Add(new UnitClass("Conductance", 0x57));                        // Unit code 87
-            unitList.Add(new UnitClass("Volume Per Volume", 0x58));                  // Unit code 88
-            unitList.Add(new UnitClass("Volume Per Mass", 0x59));                    // Unit code 89
-            unitList.Add(new UnitClass("Concentration", 0x5A));                      // Unit code 90
+            unitList.Add(new UnitClass("Area", 0x4C));                               // Class code 76
+            unitList.Add(new UnitClass("Energy (Work)", 0x4D));                      // Class code 77
+            unitList.Add(new UnitClass("Force", 0x4E));                              // Class code 78
+            unitList.Add(new UnitClass("Power", 0x4F));                              // Class code 79
+            unitList.Add(new UnitClass("Frequency", 0x50));                          // Class code 80
+            unitList.Add(new UnitClass("Analytical", 0x51));                         // Class code 81
+            unitList.Add(new UnitClass("Capacitence", 0x52));                        // Class code 82
+            unitList.Add(new UnitClass("Electromotive Force/Electric Potential", 0x53)); // Class code 83
+            unitList.Add(new UnitClass("Current", 0x54));                            // Class code 84
+            unitList.Add(new UnitClass("Resistance", 0x55));                         // Class code 85
+            unitList.Add(new UnitClass("Angle", 0x56));                              // Class code 86
+            unitList.Add(new UnitClass("Conductance", 0x57));                        // Class code 87
+            unitList.Add(new UnitClass("Volume Per Volume", 0x58));                  // Class code 88
+            unitList.Add(new UnitClass("Volume Per Mass", 0x59));                    // Class code 89
+            unitList.Add(new UnitClass("Concentration", 0x5A));                      // Class code 90
             // Class codes jump from 0x5A to 0x61 here, but positions stay contiguous. Turbidity is
             // position 28 and Miscellaneous is 29, so the list cannot be indexed by class code
             // minus 0x40.
-            unitList.Add(new UnitClass("Turbidity", 0x61));                          // Unit code 97
-            unitList.Add(new UnitClass("Miscellaneous", 0x6F));                      // Unit code 111
+            unitList.Add(new UnitClass("Turbidity", 0x61));                          // Class code 97
+            unitList.Add(new UnitClass("Miscellaneous", 0x6F));                      // Class code 111
 
             // Class 0 (Not Used, None, Unknown, Special)
             unitList[0].add(new Units("Not Used", 0xFA));      // Unit code 250

@@ -43,7 +43,7 @@ namespace BrivaNia
                 {
                     if (this.startWindow.cardList != null)
                     {
-                        bool flag = false;
+                        bool found = false;
                         // The scan result is a singly linked list followed through next, and the
                         // first card whose tag matches wins.
                         for (CardInfo cardInfo = this.startWindow.cardList; cardInfo != null; cardInfo = cardInfo.next)
@@ -52,7 +52,7 @@ namespace BrivaNia
                             // case-sensitive, with the text shown in CardTags.
                             if (string.Concat(cardInfo.tag).Equals(this.CardTags.Text))
                             {
-                                flag = true;
+                                found = true;
                                 MainWindow2 mainWindow = new MainWindow2(cardInfo.number, this);
                                 mainWindow.Show();
                                 base.Hide();
@@ -60,7 +60,7 @@ namespace BrivaNia
                                 break;
                             }
                         }
-                        if (!flag)
+                        if (!found)
                         {
                             MessageBox.Show("Device not found or not chosen");
                         }
@@ -74,26 +74,25 @@ namespace BrivaNia
                 {
                     // Overwrites data.txt with master and port separated by a space. For example,
                     // master 1 on port 3 gives "1 3".
-                    string sw02Folder = GlobalVar.sw02Folder;
-                    TextWriter textWriter = new StreamWriter(Path.Combine(sw02Folder, "data.txt"));
+                    TextWriter textWriter = new StreamWriter(Path.Combine(GlobalVar.sw02Folder, "data.txt"));
                     textWriter.WriteLine(string.Concat(GlobalVar.master, " ", GlobalVar.comport));
                     textWriter.Close();
                     // The connection is closed and initialised again with false before each
                     // detection.
                     MyDll.ShutDownHart();
                     this.startWindow.startUpWindowInit(false);
-                    uint num = MyDll.DetectInstrument();
+                    uint handle = MyDll.DetectInstrument();
                     // Zero means nothing was detected. Any other value is the device number passed
                     // to the device window, like cardInfo.number on the scan path.
-                    if (num == 0u)
+                    if (handle == 0u)
                     {
                         MessageBox.Show("Error: Could not detect instrument");
                     }
                     else
                     {
-                        if (num > 0u)
+                        if (handle > 0u)
                         {
-                            MainWindow2 mainWindow = new MainWindow2(num, this);
+                            MainWindow2 mainWindow = new MainWindow2(handle, this);
                             mainWindow.Show();
                             base.Hide();
                         }

@@ -45,9 +45,9 @@ namespace BrivaNia
             uint Checkvalue = 0x00;
             // Checkvalue is 0x03 for the first button, 0x04 for the second and 0 if neither is
             // checked. The first button wins if both report checked.
-            if ((StatusButton1.IsChecked == true) && (StatusButton1.IsChecked != null))
+            if (StatusButton1.IsChecked == true)
                 Checkvalue = 0x03;
-            else if ((StatusButton2.IsChecked == true) && (StatusButton2.IsChecked != null))
+            else if (StatusButton2.IsChecked == true)
                 Checkvalue = 0x04;
             MyDll.SetInteger(0, 1, Checkvalue);
             MyDll.SendLongCommand(213, cardNumber, 1);
@@ -199,14 +199,14 @@ namespace BrivaNia
         {
             // unitToClass maps the primary variable's unit code to its class, and that class's
             // units fill the list.
-            unitType = listOfUnits.unitToClass[primaryVariableType];
+            pvUnitClassIndex = listOfUnits.unitToClass[primaryVariableType];
             SelectedUnit.Items.Clear();
-            for (int index = 0; index < listOfUnits.unitList[Convert.ToInt32(unitType)].types.Count; index++)
+            for (int index = 0; index < listOfUnits.unitList[Convert.ToInt32(pvUnitClassIndex)].types.Count; index++)
             {
-                SelectedUnit.Items.Add(listOfUnits.unitList[Convert.ToInt32(unitType)].types[index].unitType);
+                SelectedUnit.Items.Add(listOfUnits.unitList[Convert.ToInt32(pvUnitClassIndex)].types[index].unitType);
                 // Select the entry whose unitID equals primaryVariableType. If none matches, the
                 // selection stays at the -1 left by Clear.
-                if (listOfUnits.unitList[Convert.ToInt32(unitType)].types[index].unitID == primaryVariableType)
+                if (listOfUnits.unitList[Convert.ToInt32(pvUnitClassIndex)].types[index].unitID == primaryVariableType)
                 {
                     SelectedUnit.SelectedIndex = index;
                 }
@@ -394,7 +394,7 @@ namespace BrivaNia
         {
             // Only card type 2 on a command revision other than 5 uses the larger table. Every
             // other combination falls back to the T210 table.
-            if ((cardType == 2) && (GlobalVar.HARTuniversalCmdRevision != 5))
+            if ((cardType == CardType.T210_CTRL) && (GlobalVar.HARTuniversalCmdRevision != 5))
             {
                 return checkIfDeviceVariableSupported_T310H7(input);
             }
@@ -769,7 +769,7 @@ namespace BrivaNia
         {
             // Offset fields are hidden for software revisions below 7 and for card type 2. Nothing
             // here makes them visible again.
-            if ((softwareRevision < 7) || (cardType == 2))
+            if ((softwareRevision < 7) || (cardType == CardType.T210_CTRL))
             {
                 offsetLabel.Visibility = Visibility.Hidden;
                 offset0.Visibility = Visibility.Hidden;
@@ -782,10 +782,10 @@ namespace BrivaNia
         private void PVRangeSource_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             Cursor = System.Windows.Input.Cursors.Wait;
-            // readValues2 is true only while this handler runs.
-            readValues2 = true;
+            // fillingRangeRegisters is true only while this handler runs.
+            fillingRangeRegisters = true;
             // Selections made while the form is filled from the card change nothing beyond the
-            // cursor and readValues2.
+            // cursor and fillingRangeRegisters.
             if (!readValues)
             {
                 PVRangeSource.BorderBrush = Brushes.Yellow;
@@ -827,7 +827,7 @@ namespace BrivaNia
                     
                 }
             }
-            readValues2 = false;
+            fillingRangeRegisters = false;
             
             Cursor = System.Windows.Input.Cursors.Arrow;
         }

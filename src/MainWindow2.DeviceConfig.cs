@@ -26,7 +26,7 @@ namespace BrivaNia
             try
             {
                 // Flaot values can be cast from the interface
-                float testLRV = Convert.ToSingle(LowerRangeValueText.Text);
+                float newLRV = Convert.ToSingle(LowerRangeValueText.Text);
 
                 // The selected unit is the Index in the box, which is set from code at instrument setup;
                 // the unit code sent is looked up from it
@@ -40,7 +40,7 @@ namespace BrivaNia
                     MyDll.SetFloat(1, URV);
 
                     // Write LRV to the respective cell
-                    MyDll.SetFloat(5, testLRV);
+                    MyDll.SetFloat(5, newLRV);
 
                     // Send the signal through the serial bus
                     MyDll.SendLongCommand(35, cardNumber, 9);
@@ -209,10 +209,10 @@ namespace BrivaNia
             primaryVarSensorLimitUnit = MyDll.GetInteger(3, 1);
 
             // Gets the unit text
-            string unitTest = this.getUnitTextFromSW02UnitList(this.primaryVariableClassH7, primaryVarSensorLimitUnit);
+            string unitText = this.getUnitTextFromSW02UnitList(this.primaryVariableClassH7, primaryVarSensorLimitUnit);
 
             // If there are no sensor limit unit strings on the device
-            if (unitTest == null)
+            if (unitText == null)
             {
                 // A null from the unit list means the unit byte at offset 3 has no entry there, so
                 // the unit text from the device response is used instead.
@@ -225,8 +225,8 @@ namespace BrivaNia
             }
             else
             {
-                UpperSensorLimitLabel.Content = unitTest;
-                LowerSensorLimitLabel.Content = unitTest;
+                UpperSensorLimitLabel.Content = unitText;
+                LowerSensorLimitLabel.Content = unitText;
 
             }
 
@@ -284,7 +284,7 @@ namespace BrivaNia
         }
 
         //
-        // ADDED: Test Loop
+        // Test Loop
         //
         private void Test_Loop_Button_Click(object sender, RoutedEventArgs e)
         {
@@ -358,7 +358,7 @@ namespace BrivaNia
         }
 
         //
-        // ADDED: Trim DAC
+        // Trim DAC
         //
         private void TrimDACButton_Click(object sender, RoutedEventArgs e)
         {
@@ -441,7 +441,7 @@ namespace BrivaNia
                 {
                     // Response preambles are read only above revision 5. At revision 5 the field
                     // is hidden, and DeviceInfoApply checks the same revision before writing it.
-                    DeviceInfoNumberOfResponse.Text = + MyDll.GetInteger(12, 1) + "";
+                    DeviceInfoNumberOfResponse.Text = MyDll.GetInteger(12, 1) + "";
                     // Assigning Text raises TextChanged, and that handler turns the field yellow
                     // and sets the changed flag. The white background and the flag reset must
                     // therefore come after the assignment.
@@ -475,12 +475,12 @@ namespace BrivaNia
 		    }
 
             deviceType();
-		    if(cardType == 1 || cardType == 5 || cardType == 6) // NEW 
+		    if(cardType == CardType.T910_CTRL || cardType == CardType.T910 || cardType == CardType.T910_WC)
                 DeviceInfoTransducerSerial.Text = deviceID + "";
 		    MyDll.SendLongCommand(14, cardNumber, 0); // CMD 14, readcard
 		    MyDll.WaitForResponse();
 		    if(MyDll.GetErrorCode() == 0) {
-			    if(cardType == 1 || cardType == 5 || cardType == 6) // NEW
+			    if(cardType == CardType.T910_CTRL || cardType == CardType.T910 || cardType == CardType.T910_WC)
 				    DeviceInfoTransducerSerial.Text = deviceID+"";
 			    else {
 				    // Bytes 0 to 2 of the same command 14 response that holds the sensor limits at
@@ -544,7 +544,7 @@ namespace BrivaNia
             DeviceConfigTransferFunction.BorderBrush = Brushes.Gray;
 
             // H7 : Long tag
-            if (cardType == 1 || cardType == 5 || cardType == 6)
+            if (cardType == CardType.T910_CTRL || cardType == CardType.T910 || cardType == CardType.T910_WC)
             {
                 writeLongTag();
             }
@@ -1021,13 +1021,13 @@ namespace BrivaNia
         }
 
         //
-        // ADDED Modbus Config
+        // Modbus Config
         //
 
         /// <summary>
         /// This instance returns the Modbus configuration information for the connected instrument
         /// </summary>
-        public void setModbusConfigInfo()
+        public void getModbusConfigInfo()
         {
 
             // 200: Read Modbus Device Address

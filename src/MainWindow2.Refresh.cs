@@ -103,27 +103,27 @@ namespace BrivaNia
             if ((MfrDeviceType == 0x75 || MfrDeviceType == 0xA075) && manufactorID == 0xA0)
             {
                 KortTab.Header = "T810";
-                cardType = 1;
+                cardType = CardType.T910_CTRL;
             }
             else if ((MfrDeviceType == 0x74 || MfrDeviceType == 0xA074) && manufactorID == 0xA0)
             {
                 KortTab.Header = "T910";
                 // Only a T910 also renames the KortT810 tab; the other branches leave it as it is.
                 KortT810.Header = "T910";
-                cardType = 5;
+                cardType = CardType.T910;
             }
             else if ((MfrDeviceType == 0x76 || MfrDeviceType == 0xA076 || (MfrDeviceType <= 0xA090 && MfrDeviceType >= 0xA084) || (MfrDeviceType <= 0xA082 && MfrDeviceType >= 0xA080)) && manufactorID == 0xA0)
             {
                     // The 0xA080 to 0xA082 and 0xA084 to 0xA090 ranges are inclusive and leave out
                     // 0xA083, which the next branch maps to cardType 4.
                     KortTab.Header = "T310";
-                    cardType = 2;
+                    cardType = CardType.T210_CTRL;
                     BurstUpdateButton.IsEnabled = false;
             }
             else if (MfrDeviceType == 0xA083 && manufactorID == 0xA0)
             {
                 KortTab.Header = "T310";
-                cardType = 4;
+                cardType = CardType.T210_WC;
                 BurstUpdateButton.IsEnabled = false;
             }
             else if ((MfrDeviceType == 0x78 || MfrDeviceType < 0x73 && MfrDeviceType > 0x61) && manufactorID == 0xA0)
@@ -132,12 +132,12 @@ namespace BrivaNia
                 // 0x72; 0x61 and 0x73 themselves are excluded.
                 KortTab.Header = "T210";
                 LoopSettingsAndWireLessSetup.IsEnabled = false;
-                cardType = 3;
+                cardType = CardType.T210;
             }
             else if (manufactorID == 0x60F9 && MfrDeviceType == 0xE523)
             {
                 KortTab.Header = "T810";
-                cardType = 6;
+                cardType = CardType.T910_WC;
             }
             else
                 cardType = 50;  // Means invalid!
@@ -188,7 +188,7 @@ namespace BrivaNia
             getDeviceConfigInfo();
             // Card types 1, 5 and 6 (the T810 and T910 headers in deviceType) also read the long
             // tag.
-            if (cardType == 1 || cardType == 5 || cardType == 6)
+            if (cardType == CardType.T910_CTRL || cardType == CardType.T910 || cardType == CardType.T910_WC)
                 readLongTag();
             this.Cursor = Cursors.Arrow;
         }
@@ -197,7 +197,7 @@ namespace BrivaNia
         {
             this.Cursor = Cursors.Wait;
             getDeviceInfo();
-            if (cardType == 1 || cardType == 5 || cardType == 6)
+            if (cardType == CardType.T910_CTRL || cardType == CardType.T910 || cardType == CardType.T910_WC)
                 t810Class.getMacAddress();
             this.Cursor = Cursors.Arrow;
         }
@@ -205,7 +205,7 @@ namespace BrivaNia
         private void RefreshKortModmus_Click(object sender, RoutedEventArgs e)
         {
             this.Cursor = Cursors.Wait;
-            setModbusConfigInfo();
+            getModbusConfigInfo();
             t210Class.readModbusSettings();
             t210Class.readCRCOrder();
             // Reading the settings back replaces any edit, so the yellow edit markers go back to
@@ -249,14 +249,14 @@ namespace BrivaNia
         private void RefreshRange_Click(object sender, RoutedEventArgs e)
         {
             this.Cursor = Cursors.Wait;
-            if (cardType == 1 || cardType == 5 || cardType == 6)
+            if (cardType == CardType.T910_CTRL || cardType == CardType.T910 || cardType == CardType.T910_WC)
             {
                 t810Class.readDynamicVariableAssignment();
                 // The unit is read only once a device variable is selected; with nothing selected,
                 // only the assignment is refreshed.
                 if (deviceVarialbeUnitChooseDeviceVariable.SelectedIndex > -1)
                 {
-                    t810Class.fillDeviceVariableCodeClassification2();
+                    t810Class.fillDeviceVariableUnitList();
                     t810Class.readDeviceVariableUnit();
                     deviceVariablesSelectUnit.BorderBrush = Brushes.Gray;
                 }
@@ -335,7 +335,7 @@ namespace BrivaNia
             // Each bit i of the status byte drives lamp Status i: red when set, light gray when
             // clear. For example, 0x11 lights Status0 and Status4.
             int statusTemp = Convert.ToInt32(MyDll.GetStatusBytes());
-            bool releaseMemory = false; //variable to check if the additional status should be send
+            bool moreStatusAvailable = false; //variable to check if the additional status should be send
 
             //skeifer de 8 indikatorer alt efter om der er bit i statussen.
             for (int i = 0; i <= 7; i++)
@@ -346,13 +346,13 @@ namespace BrivaNia
                     // Bit 4 is the only bit that triggers a command 48 read of the additional
                     // status.
                     if (i == 4)
-                        releaseMemory = true;
+                        moreStatusAvailable = true;
                 }
                 else
                     statusArray[i].Fill = Brushes.LightGray;
             }
 
-            if (releaseMemory)
+            if (moreStatusAvailable)
             {
                 MyDll.SendLongCommand(48, cardNumber, 0);
                 if (!handleError("Read Aditional Status. "))
@@ -428,15 +428,13 @@ namespace BrivaNia
             return Brushes.LightGray;
         }
 
-        public void updateModbusErrorFlagsByte2(uint statusByte2, uint statusByte3)
+        public void updateModbusErrorFlags(uint statusByte2, uint statusByte3)
         {
             // Slot 2 is null, so bit 2 of status byte 2 has no lamp. Bits 0 and 1 are handled one
             // by one and the loop starts at 3 so the null entry is never touched.
             Ellipse[] statusArray = new Ellipse[] { MDB_Timeout, MDB_CRC_fault, null, MDB_Response_GAP, MDB_ExceptionV0, MDB_ExceptionV1, MDB_ExceptionV2, MDB_ExceptionV3 };
             // Only bits 0 to 4 of status byte 3 have lamps; bits 5 to 7 are ignored.
             Ellipse[] statusArrayStatusByte3 = new Ellipse[] { MDB_ExceptionV4, MDB_ExceptionV5, MDB_ExceptionV6, MDB_ExceptionV7, MDB_ExceptionStatusReg };
-
-            var converter = new System.Windows.Media.BrushConverter();
 
             // Math.Pow(2, n) is the single-bit mask 1 << n, e.g. n = 3 gives 0x08.
             if ((statusByte2 & Convert.ToInt32(Math.Pow(2, 0))) != 0)
@@ -527,9 +525,9 @@ namespace BrivaNia
 
             // Bytes 2 and 3 of the command 48 response feed the Modbus error lamps. They are read
             // here, before updateStatus, which may send command 48 again.
-            UInt32 statusByte2 = MyDll.GetInteger(Convert.ToUInt32(2), 1);
-            UInt32 statusByte3 = MyDll.GetInteger(Convert.ToUInt32(3), 1);
-            updateModbusErrorFlagsByte2(statusByte2, statusByte3);
+            UInt32 statusByte2 = MyDll.GetInteger(2, 1);
+            UInt32 statusByte3 = MyDll.GetInteger(3, 1);
+            updateModbusErrorFlags(statusByte2, statusByte3);
             updateStatus();
         }
 

@@ -92,28 +92,28 @@ namespace BrivaNia
             DisableModbusErrorFlagsForT910();
            
             //Card spesific program setup.
-            if (cardType == 1 || cardType == 5)
+            if (cardType == CardType.T910_CTRL || cardType == CardType.T910)
             {
                 t810ProgramSetup();
 
                 //Marvel 810 and Nuvo 810 					  
                 EnableModbusErrorFlagsForT910();
             }
-            else if (cardType == 6)
+            else if (cardType == CardType.T910_WC)
             {
                 t810_Noah_ProgramSetup();
             }
-            else if (cardType == 3 || cardType == 2)
+            else if (cardType == CardType.T210 || cardType == CardType.T210_CTRL)
             {
                 t210_t310ProgramSetup();
                 // Only exactly revision 7 here, unlike the revision branch above, which treats
                 // anything not 5 alike.
-                if(universalCmdRevision == 7 && cardType == 2)
+                if(universalCmdRevision == 7 && cardType == CardType.T210_CTRL)
                 {
                     EnableModbusErrorFlagsForT910();
                 }
             }
-            else if (cardType == 4)
+            else if (cardType == CardType.T210_WC)
             {
                 // Card 4 gets the same setup as 2 and 3, then has range, unit and sensor limit
                 // editing locked.
@@ -173,7 +173,7 @@ namespace BrivaNia
         /// </summary>
         public void t810ProgramSetup()
         {
-            if (cardType == 1)
+            if (cardType == CardType.T910_CTRL)
                 t810Class.checkSerialNo();
 
             DeviceConfigLongTag.Visibility = Visibility.Visible;
@@ -298,7 +298,7 @@ namespace BrivaNia
             setStatus();
             dissableStatusMask();
 
-            setModbusConfigInfo();
+            getModbusConfigInfo();
 
             getUnitClass();
             t210Class.fillDeviceVariablePage();
@@ -453,7 +453,6 @@ namespace BrivaNia
         {
             MyDll.SendLongCommand(8, cardNumber);
             MyDll.WaitForResponse();
-            uint len = MyDll.GetMessageLength();
 
             if (MyDll.GetErrorCode() == 0)
             {
@@ -931,7 +930,7 @@ namespace BrivaNia
         private void apply1_Click_1(object sender, RoutedEventArgs e)
         {
             this.Cursor = Cursors.Wait;
-            if (cardType == 1 || cardType == 5 || cardType == 6)
+            if (cardType == CardType.T910_CTRL || cardType == CardType.T910 || cardType == CardType.T910_WC)
             {
                 t810Class.WriteDynamicVariableAssignment();
 
@@ -954,7 +953,7 @@ namespace BrivaNia
             }
             else
             {
-                setSensorLimits();
+                writeRangeValues();
                 // Range and unit list are refreshed only above revision 5.
                 if (universalCmdRevision > 5)
                 {
@@ -969,10 +968,10 @@ namespace BrivaNia
         }
 
         //Setup reRange
-        private void setSensorLimits()
+        private void writeRangeValues()
         {
             float newUpper, newLower;
-            int x_PVrangeType;
+            int pvClassIndex;
 
             if ((PVRangeSource.SelectedIndex == 0) || ((PVRangeSource.SelectedIndex == 1) && (PVRegisterOption.SelectedIndex == 0)))
             {
@@ -997,10 +996,10 @@ namespace BrivaNia
                     }
                     else
                     {
-                        x_PVrangeType = listOfUnits.unitList.FindIndex(a => a.typeNumber == primaryVariableClassH7);
-                        if (x_PVrangeType >= 0)
+                        pvClassIndex = listOfUnits.unitList.FindIndex(a => a.typeNumber == primaryVariableClassH7);
+                        if (pvClassIndex >= 0)
                         {
-                            MyDll.SetInteger(0, 1, listOfUnits.unitList[Convert.ToInt32(x_PVrangeType)].types[SelectedUnit.SelectedIndex].unitID);
+                            MyDll.SetInteger(0, 1, listOfUnits.unitList[pvClassIndex].types[SelectedUnit.SelectedIndex].unitID);
                         }
                     }
                 }
@@ -1127,7 +1126,7 @@ namespace BrivaNia
 
         /// <summary>
         /// The HART unit code of the unit chosen in SelectedUnit, looked up in the class that
-        /// SelectedUnit lists, as setSensorLimits does.
+        /// SelectedUnit lists, as writeRangeValues does.
         /// </summary>
         private uint selectedUnitCode()
         {

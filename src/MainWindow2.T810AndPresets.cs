@@ -10,7 +10,7 @@ using System.Windows.Media;
 namespace BrivaNia
 {
 	/// <summary>
-	/// Testing page for a new version of the windows 20.09.2016
+	/// Interaction logic for MainWindow2.xaml
 	/// </summary>
 	public partial class MainWindow2 : Window
 	{
@@ -91,8 +91,7 @@ namespace BrivaNia
 
 		private void AboutWindow_click(object sender, RoutedEventArgs e)
 		{
-			AboutWindow x = new AboutWindow();
-			x.Show();
+			new AboutWindow().Show();
 		}
 
 		private void Reset_click(object sender, RoutedEventArgs e)
@@ -464,7 +463,7 @@ namespace BrivaNia
 
 			getDeviceConfigInfo();
 			getDeviceInfo();
-			setModbusConfigInfo();
+			getModbusConfigInfo();
 			getUnitClass();
 			t210Class.fillDeviceVariablePage();
 			t210Class.fillDeviceVariables();
@@ -535,7 +534,7 @@ namespace BrivaNia
 			
 			// A preset is written only for card types 2, 3 and 4. For any other card type the
 			// dialog closes and nothing is saved.
-			if (cardType == 2 || cardType == 3 || cardType == 4)
+			if (cardType == CardType.T210_CTRL || cardType == CardType.T210 || cardType == CardType.T210_WC)
 			{
 				this.Cursor = Cursors.Wait;
 				t210Class.savePreConfig(filePath);

@@ -121,15 +121,15 @@ namespace BrivaNia
 
         private void ModbusUpperRangeRegister_TextChanged(object sender, TextChangedEventArgs e)
         {
-            // Also held off while readValues2 is set, which covers filling these two register
+            // Also held off while fillingRangeRegisters is set, which covers filling these two register
             // fields.
-            if (!readValues && !readValues2)
+            if (!readValues && !fillingRangeRegisters)
                 ModbusUpperRangeRegister.Background = Brushes.Yellow;
         }
 
         private void ModbusLowerRangeRegister_TextChanged(object sender, TextChangedEventArgs e)
         {
-            if (!readValues && !readValues2)
+            if (!readValues && !fillingRangeRegisters)
                 ModbusLowerRangeRegister.Background = Brushes.Yellow;
         }
 
@@ -162,7 +162,7 @@ namespace BrivaNia
                         deviceType();
                         // The configuration tabs and the other update button stay disabled while
                         // burst mode runs. The stop branch re-enables them according to cardType
-                        // and unitType.
+                        // and pvUnitClassIndex.
                         UpdateButton.IsEnabled = false;
                         VariablesAndStatus.IsEnabled = false;
                         RangeTab.IsEnabled = false;
@@ -188,10 +188,7 @@ namespace BrivaNia
                     }
                     else
                     {
-                        StringBuilder stringBuilder;
-
-
-                        stringBuilder = new StringBuilder();
+                        StringBuilder stringBuilder = new StringBuilder();
                         MyDll.GetInstrumentError(stringBuilder);
                         MessageBox.Show(stringBuilder + "");
 
@@ -206,9 +203,7 @@ namespace BrivaNia
                 else
                 {
 
-                    StringBuilder stringBuilder;
-
-                    stringBuilder = new StringBuilder();
+                    StringBuilder stringBuilder = new StringBuilder();
                     MyDll.GetInstrumentError(stringBuilder);
                     MessageBox.Show(stringBuilder + "");
 
@@ -235,13 +230,13 @@ namespace BrivaNia
                 CompositionTarget.Rendering -= CompositionTargetRendering;
                 BurstUpdateButton.Content = "Burst Mode";
                 // Loop settings come back only for card types 1, 2, 4, 5 and 6, and burst
-                // configuration only when unitType is 1.
-                if (cardType == 1 || cardType == 2 || cardType == 4 || cardType == 5 || cardType == 6) { LoopSettingsAndWireLessSetup.IsEnabled = true; }
+                // configuration only when pvUnitClassIndex is 1.
+                if (cardType == CardType.T910_CTRL || cardType == CardType.T210_CTRL || cardType == CardType.T210_WC || cardType == CardType.T910 || cardType == CardType.T910_WC) { LoopSettingsAndWireLessSetup.IsEnabled = true; }
                 UpdateButton.IsEnabled = true;
                 VariablesAndStatus.IsEnabled = true;
                 RangeTab.IsEnabled = true;
                 DeviceConfig.IsEnabled = true;
-                if (unitType == 1)
+                if (pvUnitClassIndex == 1)
                 {
                     BurstConfigurationTab.IsEnabled = true;
                 }
@@ -358,18 +353,18 @@ namespace BrivaNia
                 // Which tabs return depends on cardType. Types 1, 5 and 6 get burst configuration
                 // and the T810 tab, and types 2, 3 and 4 get KortTab. The burst button is offered
                 // again only for 3 and 50.
-                if (cardType == 1 || cardType == 5 || cardType == 6) { BurstConfigurationTab.IsEnabled = true; }
-                if (cardType == 1 || cardType == 2 || cardType == 4 || cardType == 5 || cardType == 6) { LoopSettingsAndWireLessSetup.IsEnabled = true; }
+                if (cardType == CardType.T910_CTRL || cardType == CardType.T910 || cardType == CardType.T910_WC) { BurstConfigurationTab.IsEnabled = true; }
+                if (cardType == CardType.T910_CTRL || cardType == CardType.T210_CTRL || cardType == CardType.T210_WC || cardType == CardType.T910 || cardType == CardType.T910_WC) { LoopSettingsAndWireLessSetup.IsEnabled = true; }
                 DeviceConfig.IsEnabled = true;
                 DeviceInfo.IsEnabled = true;
-                if (cardType == 1 || cardType == 5 || cardType == 6)
+                if (cardType == CardType.T910_CTRL || cardType == CardType.T910 || cardType == CardType.T910_WC)
                 {
                     KortT810.IsEnabled = true;
                 }
                 else
                 {
-                    if (cardType == 3 || cardType == 2 || cardType == 4) { KortTab.IsEnabled = true; }
-                    if (cardType == 3 || cardType == 50) { BurstUpdateButton.IsEnabled = true; }
+                    if (cardType == CardType.T210 || cardType == CardType.T210_CTRL || cardType == CardType.T210_WC) { KortTab.IsEnabled = true; }
+                    if (cardType == CardType.T210 || cardType == 50) { BurstUpdateButton.IsEnabled = true; }
                 }
             }
 
@@ -410,7 +405,7 @@ namespace BrivaNia
 
             // Errors are checked after sending and again after the response arrives. Either one
             // aborts without touching the boxes.
-            MyDll.SendLongCommand(141, cardNumber, (0));
+            MyDll.SendLongCommand(141, cardNumber, 0);
             if (!handleError("Reading Status Mask. "))
                 return;
             MyDll.WaitForResponse();
@@ -900,7 +895,7 @@ namespace BrivaNia
         public void onResetWindowClose()
         {
             // Card type 6 skips the access level step.
-            if (cardType != 6)
+            if (cardType != CardType.T910_WC)
                 Hart_Command_Handler.AccessLevelControl();
             // Only one follow-up runs. A transducer reset re-reads the control mode and clears its
             // one-shot flag. A factory reset returns to oldWindow and closes this one. Otherwise

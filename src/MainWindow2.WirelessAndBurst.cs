@@ -66,9 +66,6 @@ namespace BrivaNia {
             TrimDacMaxRange.Visibility = Visibility.Hidden;
 
             //others
-            LoopButton2.Visibility = Visibility.Hidden;
-            LoopButton2.Visibility = Visibility.Hidden;
-            LoopButton2.Visibility = Visibility.Hidden;
             TrimDac.Visibility = Visibility.Hidden;
             LoopSettingsMin.Visibility = Visibility.Hidden;
             LoopSettingsMax.Visibility = Visibility.Hidden;
@@ -97,9 +94,6 @@ namespace BrivaNia {
             TrimDacMaxRange.Visibility = Visibility.Visible;
 
             //others
-            LoopButton2.Visibility = Visibility.Visible;
-            LoopButton2.Visibility = Visibility.Visible;
-            LoopButton2.Visibility = Visibility.Visible;
             TrimDac.Visibility = Visibility.Visible;
             LoopSettingsMin.Visibility = Visibility.Visible;
             LoopSettingsMax.Visibility = Visibility.Visible;
@@ -192,7 +186,7 @@ namespace BrivaNia {
             if (!wireLessSettingsFocused && !monitorWirelessStatusTurnedOff) {
                 // Only card types 1, 5 and 6 get automatic monitoring. For any other card type
                 // nothing happens on focus.
-                if (cardType == 1 || cardType == 5 || cardType == 6) {
+                if (cardType == CardType.T910_CTRL || cardType == CardType.T910 || cardType == CardType.T910_WC) {
                     t810Class.monitorStatus();
                     monitorJoinStatusOnLight.Fill = Brushes.LawnGreen;
                     monitorJoinStatusOffLight.Fill = Brushes.LightGray;
@@ -293,22 +287,22 @@ namespace BrivaNia {
                 // A slot may only be set when the slot directly below it has a selection. An index
                 // of -1 (nothing chosen) and index maxNumberOfDeviceVariables + 7 are both treated
                 // as unset. For slot 1 the slot below is burstConfigSlotWrite0.
-                if (!burstFloat && !readValues) {
-                    // While readValues is set, or while burstFloat is already set, the check is
+                if (!revertingBurstSlot && !readValues) {
+                    // While readValues is set, or while revertingBurstSlot is already set, the check is
                     // skipped and the selection is accepted as it stands.
-                    burstFloat = true;
+                    revertingBurstSlot = true;
                     // This forces the box back to its last item. If the list is empty, Count - 1
                     // is -1 and the selection is cleared instead. If the box already sits on the
-                    // last item, no event fires and burstFloat stays true, so the next change is
+                    // last item, no event fires and revertingBurstSlot stays true, so the next change is
                     // accepted once without the check.
                     burstConfigSlotWrite1.SelectedIndex = burstConfigSlotWrite1.Items.Count - 1;
                     set_all_lower_message();
                     return;
                 }
             }
-            // An accepted selection always clears burstFloat and flags the box yellow. The
+            // An accepted selection always clears revertingBurstSlot and flags the box yellow. The
             // device-variable selector in Range & Units sets its own box back to gray instead.
-            burstFloat = false;
+            revertingBurstSlot = false;
             burstConfigSlotWrite1.BorderBrush = Brushes.Yellow;
         }
         //is rasied when the device variable box is selcted in the  \"Burst Configuration\ Tap
@@ -317,87 +311,87 @@ namespace BrivaNia {
             // slot 3 on slot 2, and so on up to slot 7.
             if (slotChange == true) return;
             else if (burstConfigSlotWrite1.SelectedIndex == -1 || burstConfigSlotWrite1.SelectedIndex == maxNumberOfDeviceVariables + 7) {
-                if (!burstFloat && !readValues) {
-                    burstFloat = true;
+                if (!revertingBurstSlot && !readValues) {
+                    revertingBurstSlot = true;
                     burstConfigSlotWrite2.SelectedIndex = burstConfigSlotWrite2.Items.Count - 1;
                     set_all_lower_message();
                     return;
                 }
             }
-            burstFloat = false;
+            revertingBurstSlot = false;
             burstConfigSlotWrite2.BorderBrush = Brushes.Yellow;
         }
         //is rasied when the device variable box is selcted in the  \"Burst Configuration\ Tap
         private void burstConfigSlotWrite3_SelectionChanged(object sender, SelectionChangedEventArgs e) {
             if (slotChange == true) return;
             else if (burstConfigSlotWrite2.SelectedIndex == -1 || burstConfigSlotWrite2.SelectedIndex == maxNumberOfDeviceVariables + 7) {
-                if (!burstFloat && !readValues) {
-                    burstFloat = true;
+                if (!revertingBurstSlot && !readValues) {
+                    revertingBurstSlot = true;
                     burstConfigSlotWrite3.SelectedIndex = burstConfigSlotWrite3.Items.Count - 1;
                     set_all_lower_message();
                     return;
                 }
 
             }
-            burstFloat = false;
+            revertingBurstSlot = false;
             burstConfigSlotWrite3.BorderBrush = Brushes.Yellow;
         }
         //is rasied when the device variable box is selcted in the  \"Burst Configuration\ Tap
         private void burstConfigSlotWrite4_SelectionChanged(object sender, SelectionChangedEventArgs e) {
             if (slotChange == true) return;
             else if (burstConfigSlotWrite3.SelectedIndex == -1 || burstConfigSlotWrite3.SelectedIndex == maxNumberOfDeviceVariables + 7) {
-                if (!burstFloat && !readValues) {
-                    burstFloat = true;
+                if (!revertingBurstSlot && !readValues) {
+                    revertingBurstSlot = true;
                     burstConfigSlotWrite4.SelectedIndex = burstConfigSlotWrite4.Items.Count - 1;
                     set_all_lower_message();
                     return;
                 }
             }
 
-            burstFloat = false;
+            revertingBurstSlot = false;
             burstConfigSlotWrite4.BorderBrush = Brushes.Yellow;
         }
         //is rasied when the device variable box is selcted in the  \"Burst Configuration\ Tap
         private void burstConfigSlotWrite5_SelectionChanged(object sender, SelectionChangedEventArgs e) {
             if (slotChange == true) return;
             else if (burstConfigSlotWrite4.SelectedIndex == -1 || burstConfigSlotWrite4.SelectedIndex == maxNumberOfDeviceVariables + 7) {
-                if (!burstFloat && !readValues) {
-                    burstFloat = true;
+                if (!revertingBurstSlot && !readValues) {
+                    revertingBurstSlot = true;
                     burstConfigSlotWrite5.SelectedIndex = burstConfigSlotWrite5.Items.Count - 1;
                     set_all_lower_message();
                     return;
                 }
             }
-            burstFloat = false;
+            revertingBurstSlot = false;
             burstConfigSlotWrite5.BorderBrush = Brushes.Yellow;
         }
         //is rasied when the device variable box is selcted in the  \"Burst Configuration\ Tap
         private void burstConfigSlotWrite6_SelectionChanged(object sender, SelectionChangedEventArgs e) {
             if (slotChange == true) return;
             else if (burstConfigSlotWrite5.SelectedIndex == -1 || burstConfigSlotWrite5.SelectedIndex == maxNumberOfDeviceVariables + 7) {
-                if (!burstFloat && !readValues) {
-                    burstFloat = true;
+                if (!revertingBurstSlot && !readValues) {
+                    revertingBurstSlot = true;
                     burstConfigSlotWrite6.SelectedIndex = burstConfigSlotWrite6.Items.Count - 1;
                     set_all_lower_message();
                     return;
                 }
             }
-            burstFloat = false;
+            revertingBurstSlot = false;
             burstConfigSlotWrite6.BorderBrush = Brushes.Yellow;
         }
         //is rasied when the device variable box is selcted in the  \"Burst Configuration\ Tap
         private void burstConfigSlotWrite7_SelectionChanged(object sender, SelectionChangedEventArgs e) {
             if (slotChange == true) return;
             else if (burstConfigSlotWrite6.SelectedIndex == -1 || burstConfigSlotWrite6.SelectedIndex == maxNumberOfDeviceVariables + 7) {
-                if (!burstFloat && !readValues) {
-                    burstFloat = true;
+                if (!revertingBurstSlot && !readValues) {
+                    revertingBurstSlot = true;
                     burstConfigSlotWrite7.SelectedIndex = burstConfigSlotWrite7.Items.Count - 1;
 
                     set_all_lower_message();
                     return;
                 }
             }
-            burstFloat = false;
+            revertingBurstSlot = false;
             burstConfigSlotWrite7.BorderBrush = Brushes.Yellow;
         }
         //metdo that show dialog when trying to set a burst value without set all sloves bellow
@@ -430,7 +424,7 @@ namespace BrivaNia {
         private void deviceVarialbeUnitChooseDeviceVariable_SelectionChanged(object sender, SelectionChangedEventArgs e) {
             // The classification list is refreshed before the unit of the newly chosen variable is
             // read. The unit box border is then set back to gray.
-            t810Class.fillDeviceVariableCodeClassification2();
+            t810Class.fillDeviceVariableUnitList();
             t810Class.readDeviceVariableUnit();
             deviceVariablesSelectUnit.BorderBrush = Brushes.Gray;
         }

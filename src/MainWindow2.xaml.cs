@@ -47,7 +47,7 @@ namespace BrivaNia
         private Boolean numberofrequestpreamlesChanged; //true if of request preamles ahs been changed
         private Boolean numberofresponsepreamlesChanged;// true if number of reponse preamels has been changed
         private Boolean statusChange;           //true if the status has been changed
-        private uint unitType;                  // present local unittype usidn
+        private uint pvUnitClassIndex;          // position in listOfUnits.unitList of the PV unit's class
         /// <summary>
         /// These type and unit codes are unsigned and start at 0 until something assigns them.
         /// </summary>
@@ -73,17 +73,17 @@ namespace BrivaNia
         /// all start false.
         /// </summary>
         private Boolean wireLessSettingsFocused = true;   //if wireless setting are focused it will be true if not it is false
-        private Boolean burstFloat;                        // true if the float is pressed false if it is click
+        private Boolean revertingBurstSlot;                // true while a burst slot handler sets its own box back
         private Boolean slotChange;                     //true if a slot has been changed in wrieless setrtings
         private Boolean onFactoryReset;                 // true if it is pressed for the loop settings reset
         public Boolean statusEditing;                  //true if stat bit cehckboxes can be edited
-        private Boolean monitorWirelessStatusTurnedOff; //true if the status is turned on
+        private Boolean monitorWirelessStatusTurnedOff; //true if the status monitoring is turned off
         private Boolean statusPageFocused = false;      // true if t this page is open
-        private Boolean rangeSource;                    //true if t this page is open (primaryvariable)
+        private Boolean rangeSource;                    //true if the PV range source is the Modbus registers
         public uint softwareRevision; //software revision of the divice
         private uint universalCmdRevision; //Univesal ocmmand revision for the first divice
-        private Boolean readValues; // if true values has been read and filled
-        private Boolean readValues2;
+        private Boolean readValues; // true while values are read and filled in
+        private Boolean fillingRangeRegisters; // true while the PV range source handler fills the register boxes
         private Boolean readMaskValues;
         private Boolean deviceVariable0Changed; //true if any of te vartibles has been changed
         private Boolean deviceVariable1Changed;
@@ -94,16 +94,16 @@ namespace BrivaNia
         private Boolean classUnitDeviceVariable1Changed;
         private Boolean classUnitDeviceVariable2Changed;
         private Boolean classUnitDeviceVariable3Changed;
-        private Boolean functionCodeChanged; // true if the function code for the loop test has been changed
+        private Boolean functionCodeChanged; // true if the Modbus function code (Code3Button/Code4Button) has been changed
         private Boolean updateVariablePages; //if any variable has been update
         private Boolean transmitterVariableCodesChanged; //if an transimitter variable has been changed
-        private Boolean burstUpdate;  //if only one update is sent
-        private Boolean continousUpdate; //if the stop and continous mode update sis sent
+        private Boolean burstUpdate;  //true while burst mode is on
+        private Boolean continousUpdate; //true while continuous update runs
         /// <summary>
         /// Set to 2 at construction, so the card type is already the loop card value before
         /// anything else assigns it.
         /// </summary>
-        public int cardType = 2; //intitial type is loop card
+        public int cardType = CardType.T210_CTRL; //intitial type is loop card
         private uint pollingAddress; //polling addres to the current device
         private Boolean transducerReset; //if reset package has been sent
         #endregion

@@ -23,7 +23,7 @@ namespace BrivaNia
         // the last command block.
         private int currentValue = -1;
         private int size;
-        private uint size2;
+        private uint byteCount;
 
         
 
@@ -99,7 +99,7 @@ namespace BrivaNia
             {
                 // The serial number check runs here on the UI thread, and only for card type 1.
                 // The worker stays blocked until writingTagsDone is set just below.
-                if (t810Pointer.mainWindow2Pointer.cardType == 1)
+                if (t810Pointer.mainWindow2Pointer.cardType == CardType.T910_CTRL)
                 {
                     t810Pointer.checkSerialNumber();
                    
@@ -147,7 +147,7 @@ namespace BrivaNia
 
             worker.ReportProgress(0);
 
-            // Only lines whose first token is "&" start a block: "& command length size2". The
+            // Only lines whose first token is "&" start a block: "& command length byteCount". The
             // next length lines set values. Other lines outside a block are skipped.
             while (counter < lines.Length)
             {
@@ -168,7 +168,7 @@ namespace BrivaNia
                         Hart_Command_Handler.setCommandNumber(tempCommand);
 
                         lenght = Convert.ToUInt32(resultString[2]);
-                        size2 = Convert.ToUInt32(resultString[3]);
+                        byteCount = Convert.ToUInt32(resultString[3]);
                         counter++;
 
                         for (uint i = counter; i < ( counter + lenght); i++ )
@@ -180,17 +180,17 @@ namespace BrivaNia
 
                             if (tempString[0].Equals("f"))
                             {
-                                uint tempBitIndex = Convert.ToUInt32(tempString[1]);
-                                float tempBitValue = Convert.ToSingle(tempString[2]);
-                                Hart_Command_Handler.setFloat(tempBitIndex, tempBitValue);
+                                uint tempByteIndex = Convert.ToUInt32(tempString[1]);
+                                float tempFloatValue = Convert.ToSingle(tempString[2]);
+                                Hart_Command_Handler.setFloat(tempByteIndex, tempFloatValue);
                             }
 
                             else if (tempString[0].Equals("u"))
                             {
                                 uint tempByteIndex = Convert.ToUInt32(tempString[1]);
-                                uint tempByteValue = Convert.ToUInt32(tempString[2]);
-                                uint tempByteSize = Convert.ToUInt32(tempString[3]);
-                                Hart_Command_Handler.setInteger(tempByteIndex, tempByteValue, tempByteSize);
+                                uint tempByteSize = Convert.ToUInt32(tempString[2]);
+                                uint tempByteValue = Convert.ToUInt32(tempString[3]);
+                                Hart_Command_Handler.setInteger(tempByteIndex, tempByteSize, tempByteValue);
 
                             }
 
@@ -215,7 +215,7 @@ namespace BrivaNia
                         // Moves past the body so the next pass reads the line after the block.
                         counter += lenght;
                        
-                        Hart_Command_Handler.sendCommand(size2, "HART Response not OK: CMD number: " + tempCommand + " ", true);
+                        Hart_Command_Handler.sendCommand(byteCount, "HART Response not OK: CMD number: " + tempCommand + " ", true);
                     }
 
                     catch (Exception)

@@ -43,7 +43,7 @@ namespace BrivaNia
         }
 
         Stopwatch stopwatch = new Stopwatch();
-        bool whileLoopActive = false;
+        bool waitingForDevice = false;
 
 
         void CompositionTargetRendering(object sender, EventArgs e)
@@ -54,7 +54,7 @@ namespace BrivaNia
             {
                 lastUpdateMilliSeconds = stopwatch.ElapsedMilliseconds;
 
-                if (whileLoopActive)
+                if (waitingForDevice)
                 {
                     extendedResetLabel.Visibility = Visibility.Visible;
                     ProgressBar1.Value = statusBarValue;
@@ -99,11 +99,10 @@ namespace BrivaNia
         /// </summary>
         private void waitingForResponse()
         {
-            whileLoopActive = true;
+            waitingForDevice = true;
 
             MyDll.SendLongCommand(0, mainWindow2Pointer.cardNumber, 0);
-            uint returnValue = 0;
-            returnValue = MyDll.GetErrorCode();
+            uint returnValue = MyDll.GetErrorCode();
 
             if (returnValue == 0)
             {
@@ -117,7 +116,7 @@ namespace BrivaNia
             stopwatch.Start();
 
             responded = true;
-            whileLoopActive = false;
+            waitingForDevice = false;
 
         }
 

@@ -30,7 +30,7 @@ namespace BrivaNia
         /// </summary>
         public void fillDeviceVariablePage()
         {
-            if (mainWindow2pointer.cardType == 2 && GlobalVar.HARTuniversalCmdRevision == 7)
+            if (mainWindow2pointer.cardType == CardType.T210_CTRL && GlobalVar.HARTuniversalCmdRevision == 7)
             {
                 fillDeviceVariablePage_T310H7();
             }
@@ -330,7 +330,7 @@ namespace BrivaNia
 
             uint data = MyDll.GetInteger(0, 2);
 
-            if (mainWindow2pointer.cardType == 2 && GlobalVar.HARTuniversalCmdRevision == 5)
+            if (mainWindow2pointer.cardType == CardType.T210_CTRL && GlobalVar.HARTuniversalCmdRevision == 5)
             {
                 mainWindow2pointer.modbusBaudrat.Items.Clear();
                 mainWindow2pointer.modbusBaudrat.Items.Add(9600);
@@ -364,7 +364,7 @@ namespace BrivaNia
 
             }
             
-            else if (mainWindow2pointer.cardType == 2 || mainWindow2pointer.cardType == 4)
+            else if (mainWindow2pointer.cardType == CardType.T210_CTRL || mainWindow2pointer.cardType == CardType.T210_WC)
             {
                 mainWindow2pointer.modbusBaudrat.Items.Clear();
                 mainWindow2pointer.modbusBaudrat.Items.Add(9600);
@@ -660,7 +660,7 @@ namespace BrivaNia
         {
             MyDll.SetInteger(0, 2, Convert.ToUInt32(mainWindow2pointer.modbusBaudrat.Text));
             
-            if (mainWindow2pointer.cardType == 3 || mainWindow2pointer.cardType == 4 || (mainWindow2pointer.cardType == 2 && GlobalVar.HARTuniversalCmdRevision != 5))
+            if (mainWindow2pointer.cardType == CardType.T210 || mainWindow2pointer.cardType == CardType.T210_WC || (mainWindow2pointer.cardType == CardType.T210_CTRL && GlobalVar.HARTuniversalCmdRevision != 5))
             {
                 MyDll.SetInteger(2, 1, Convert.ToUInt32(mainWindow2pointer.modbusParity.SelectedIndex));
 
@@ -718,7 +718,7 @@ namespace BrivaNia
                 // reading. The decimal separator therefore matches between the read and write
                 // paths on the same machine.
                 deviceScalingFactor = Convert.ToSingle(mainWindow2pointer.ScalingFactorVariable0.Text);
-                if (mainWindow2pointer.softwareRevision >= 7 && mainWindow2pointer.cardType == 3)
+                if (mainWindow2pointer.softwareRevision >= 7 && mainWindow2pointer.cardType == CardType.T210)
                 {
                     offset = Convert.ToSingle(mainWindow2pointer.offset0.Text);
                 }
@@ -738,7 +738,7 @@ namespace BrivaNia
             MyDll.SetFloat(3, deviceScalingFactor);
             MyDll.SetInteger(7, 1, 0);
 
-            if (mainWindow2pointer.softwareRevision >= 7 && mainWindow2pointer.cardType == 3)
+            if (mainWindow2pointer.softwareRevision >= 7 && mainWindow2pointer.cardType == CardType.T210)
             {
                 MyDll.SetFloat(8, offset);
             }
@@ -762,7 +762,7 @@ namespace BrivaNia
                 deviceScalingFactor = Convert.ToSingle(mainWindow2pointer.ScalingFactorVariable1.Text);
 
 
-                if (mainWindow2pointer.softwareRevision >= 7 && mainWindow2pointer.cardType == 3)
+                if (mainWindow2pointer.softwareRevision >= 7 && mainWindow2pointer.cardType == CardType.T210)
                 {
                     offset = Convert.ToSingle(mainWindow2pointer.offset1.Text);
                 }
@@ -782,7 +782,7 @@ namespace BrivaNia
             MyDll.SetFloat(3, deviceScalingFactor);
             MyDll.SetInteger(7, 1, 1);
 
-            if (mainWindow2pointer.softwareRevision >= 7 && mainWindow2pointer.cardType == 3)
+            if (mainWindow2pointer.softwareRevision >= 7 && mainWindow2pointer.cardType == CardType.T210)
             {
                 MyDll.SetFloat(8, offset);
             }
@@ -806,7 +806,7 @@ namespace BrivaNia
                 deviceVariable = Convert.ToUInt32(mainWindow2pointer.DeviceVariable2.Text);
                 deviceScalingFactor = Convert.ToSingle(mainWindow2pointer.ScalingFactorVariable2.Text);
                 
-                if (mainWindow2pointer.softwareRevision >= 7 && mainWindow2pointer.cardType == 3)
+                if (mainWindow2pointer.softwareRevision >= 7 && mainWindow2pointer.cardType == CardType.T210)
                 {
                     offset = Convert.ToSingle(mainWindow2pointer.offset2.Text);
                 }
@@ -826,7 +826,7 @@ namespace BrivaNia
             MyDll.SetFloat(3, deviceScalingFactor);
             MyDll.SetInteger(7, 1, 2);
 
-            if (mainWindow2pointer.softwareRevision >= 7 && mainWindow2pointer.cardType == 3)
+            if (mainWindow2pointer.softwareRevision >= 7 && mainWindow2pointer.cardType == CardType.T210)
             {
                 MyDll.SetFloat(8, offset);
             }
@@ -850,7 +850,7 @@ namespace BrivaNia
                 deviceVariable = Convert.ToUInt32(mainWindow2pointer.DeviceVariable3.Text);
                 deviceScalingFactor = Convert.ToSingle(mainWindow2pointer.ScalingFactorVariable3.Text);
 
-                if (mainWindow2pointer.softwareRevision >= 7 && mainWindow2pointer.cardType == 3)
+                if (mainWindow2pointer.softwareRevision >= 7 && mainWindow2pointer.cardType == CardType.T210)
                 {
                     offset = Convert.ToSingle(mainWindow2pointer.offset3.Text);
                 }
@@ -871,7 +871,7 @@ namespace BrivaNia
             MyDll.SetFloat(3, deviceScalingFactor);
             MyDll.SetInteger(7, 1, 3);
 
-            if (mainWindow2pointer.softwareRevision >= 7 && mainWindow2pointer.cardType == 3)
+            if (mainWindow2pointer.softwareRevision >= 7 && mainWindow2pointer.cardType == CardType.T210)
             {
                 MyDll.SetFloat(8, offset);
             }
@@ -1531,8 +1531,8 @@ namespace BrivaNia
         {
             uint mode = 0;
 
-            // Only modes 1–4 pass; the < 0 test is already covered by < 1.
-            if (mainWindow2pointer.SIMode.SelectedIndex < 0 || mainWindow2pointer.SIMode.SelectedIndex < 1 || mainWindow2pointer.SIMode.SelectedIndex > 4)
+            // Only modes 1–4 pass.
+            if (mainWindow2pointer.SIMode.SelectedIndex < 1 || mainWindow2pointer.SIMode.SelectedIndex > 4)
             {
                 MessageBox.Show("Please select Device Mode");
                 return;

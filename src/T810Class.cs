@@ -65,8 +65,8 @@ namespace BrivaNia
         public MainWindow2 mainWindow2Pointer;
         ListOfUnitsClass listOfUnits;
         private Stopwatch stopwatch = new Stopwatch();
-        long lastUpdateMilliSeconds;
-        long lastUpdateMilliSeconds2;
+        long lastJoinStatusPollMilliSeconds;
+        long lastMonitorBlinkMilliSeconds;
 
         private bool modbusInputVariablesRead = false;
 
@@ -583,7 +583,7 @@ namespace BrivaNia
                         // Entries are added only for a known classification. A variable whose
                         // classification is not in the unit list gets no entry, so later variables
                         // sit one position lower in every box filled here.
-                        if(listOfUnits.unitList[k].typeNumber == Convert.ToInt32(classification))
+                        if(listOfUnits.unitList[k].typeNumber == classification)
                         {
                             classificationPos = k;
                             mainWindow2Pointer.t810ConfigHartDevVarCodeList.Items.Add((i + noOfVaribles) + " " + listOfUnits.unitList[k].type);
@@ -617,7 +617,7 @@ namespace BrivaNia
 
                 for(int j = 0; j < listOfUnits.unitList.Count; j++)
                 {
-                    if(listOfUnits.unitList[j].typeNumber == Convert.ToInt32(classification))
+                    if(listOfUnits.unitList[j].typeNumber == classification)
                     {
                         mainWindow2Pointer.t810ConfigHartDevVarCodeList.Items.Add(classification + " " + listOfUnits.unitList[j].type);                       
                     }
@@ -728,7 +728,7 @@ namespace BrivaNia
 
             for(int i = 0; i < listOfUnits.unitList.Count; i++)
             {
-                if(listOfUnits.unitList[i].typeNumber == Convert.ToInt32(classificationRW_T910))
+                if(listOfUnits.unitList[i].typeNumber == classificationRW_T910)
                 {
                     classificationPos = i;
                     pos = i;
@@ -773,11 +773,11 @@ namespace BrivaNia
             // Byte 1 is the classification read above. Here the first matching entry wins, while
             // the loop above keeps the last. With no match, classificationPos keeps whatever an
             // earlier call left there, or 0 if it was never set.
-            uint deviceVariableIndex = Hart_Command_Handler.getInteger(1, 1);
+            uint deviceVariableClassification = Hart_Command_Handler.getInteger(1, 1);
 
             for(int i = 0; i < listOfUnits.unitList.Count; i++)
             {
-                if(listOfUnits.unitList[i].typeNumber == Convert.ToInt32(deviceVariableIndex))
+                if(listOfUnits.unitList[i].typeNumber == deviceVariableClassification)
                 {
                     classificationPos = i;
                     break;
@@ -843,7 +843,7 @@ namespace BrivaNia
 
                 for(int i = 0; i < listOfUnits.unitList.Count; i++)
                 {
-                    if(listOfUnits.unitList[i].typeNumber == Convert.ToInt32(classificationRW_T910))
+                    if(listOfUnits.unitList[i].typeNumber == classificationRW_T910)
                     {
                         classificationPos = i;
                         pos = i;
@@ -903,7 +903,7 @@ namespace BrivaNia
            
             Hart_Command_Handler.setCommandNumber(191);
 
-            if(Convert.ToInt32(mainWindow2Pointer.t810ModbusIndex.SelectedIndex) > -1)
+            if(mainWindow2Pointer.t810ModbusIndex.SelectedIndex > -1)
             {
                 Hart_Command_Handler.setInteger(0, 1, Convert.ToUInt32(mainWindow2Pointer.t810ModbusIndex.SelectedIndex));
             }
@@ -922,7 +922,7 @@ namespace BrivaNia
             {
                 // The unit position is resolved against classificationPos. That field must still
                 // point at the classification whose units fill t810ConfigInternalUnit.
-                // fillDeviceVariableCodeClassification2 writes the same field.
+                // fillDeviceVariableUnitList writes the same field.
                 unitType = listOfUnits.unitList[classificationPos].types[mainWindow2Pointer.t810ConfigInternalUnit.SelectedIndex].unitID;
                 Hart_Command_Handler.setInteger(2, 1, unitType);
             }
@@ -1142,9 +1142,7 @@ namespace BrivaNia
             // re-read, so it still shows the entered value.
             if(result == MacroType.COMMAND_CODE_WARNING)
             {
-                uint infomask = Hart_Command_Handler.getResponseCode();
-
-                if(infomask == 0x00000008)
+                if(Hart_Command_Handler.getResponseCode() == 0x00000008)
                 {
                     MessageBox.Show("Note: Update Period was adjusted to nearest 1000 ms", "Warning");
                 }
@@ -1257,8 +1255,6 @@ namespace BrivaNia
             {
                 return;
             }
-
-            uint functionCode = Hart_Command_Handler.getInteger(3, 1);
         }
 
         public void writeModbusStatusUpdatePeriod()
@@ -1349,8 +1345,6 @@ namespace BrivaNia
             {
                 return;
             }
-
-            uint status = Hart_Command_Handler.getInteger(1, 1);
         }
 
 
@@ -1647,11 +1641,11 @@ namespace BrivaNia
             {
                 if(modeValue == 0)
                 {
-                    mainWindow2Pointer.WirelessSetupJoinMode.SelectedIndex = Convert.ToInt32(0);
+                    mainWindow2Pointer.WirelessSetupJoinMode.SelectedIndex = 0;
                 }
                 else if(modeValue == 2)
                 {
-                    mainWindow2Pointer.WirelessSetupJoinMode.SelectedIndex = Convert.ToInt32(1);
+                    mainWindow2Pointer.WirelessSetupJoinMode.SelectedIndex = 1;
                 }
             }
         }
@@ -1769,7 +1763,7 @@ namespace BrivaNia
                 return;
             }
 
-            int result = Hart_Command_Handler.sendCommand(5, "Write Join Mode. ", true);
+            Hart_Command_Handler.sendCommand(5, "Write Join Mode. ", true);
         }
 
 
@@ -1962,10 +1956,10 @@ namespace BrivaNia
                 // Rendering fires once per frame on the UI thread, and both handlers throttle
                 // themselves with the shared stopwatch. Both are removed before they are added, so
                 // repeated calls keep one of each.
-                CompositionTarget.Rendering -= CompositionTargetRendering;
-                CompositionTarget.Rendering -= CompositionTargetRendering2;
-                CompositionTarget.Rendering += CompositionTargetRendering;
-                CompositionTarget.Rendering += CompositionTargetRendering2;
+                CompositionTarget.Rendering -= pollJoinStatusOnRendering;
+                CompositionTarget.Rendering -= blinkMonitorLabelOnRendering;
+                CompositionTarget.Rendering += pollJoinStatusOnRendering;
+                CompositionTarget.Rendering += blinkMonitorLabelOnRendering;
             }
 
         }
@@ -1973,21 +1967,21 @@ namespace BrivaNia
 
 
 
-        void CompositionTargetRendering(object sender, EventArgs e)
+        void pollJoinStatusOnRendering(object sender, EventArgs e)
         {
             // Polls join status about every 2 s. The HART exchange runs inside the frame callback.
-            if(stopwatch.ElapsedMilliseconds > lastUpdateMilliSeconds + 2000)
+            if(stopwatch.ElapsedMilliseconds > lastJoinStatusPollMilliSeconds + 2000)
             {
                 readJoinStatus();
-                lastUpdateMilliSeconds = stopwatch.ElapsedMilliseconds;
+                lastJoinStatusPollMilliSeconds = stopwatch.ElapsedMilliseconds;
             }
         }
 
 
-        void CompositionTargetRendering2(object sender, EventArgs e)
+        void blinkMonitorLabelOnRendering(object sender, EventArgs e)
         {
             // Toggles the label about once a second so it blinks while monitoring.
-            if(stopwatch.ElapsedMilliseconds > lastUpdateMilliSeconds2 + 1000)
+            if(stopwatch.ElapsedMilliseconds > lastMonitorBlinkMilliSeconds + 1000)
             {
                 if(mainWindow2Pointer.MonitorLabel.Visibility == Visibility.Hidden)
                 {
@@ -1998,7 +1992,7 @@ namespace BrivaNia
                     mainWindow2Pointer.MonitorLabel.Visibility = Visibility.Hidden;
 
                 }
-                lastUpdateMilliSeconds2 = stopwatch.ElapsedMilliseconds;
+                lastMonitorBlinkMilliSeconds = stopwatch.ElapsedMilliseconds;
             }
         }
 
@@ -2097,12 +2091,12 @@ namespace BrivaNia
             mainWindow2Pointer.burstConfigMaxUpdateTime.Text = Convert.ToString(maxUpdateTimePeriod);
 
             // The eight slot codes are response bytes 2 to 9, one per box in order.
-            uint deviceVariableUintCounter = 2;
+            uint slotCodeOffset = 2;
 
             for(int i = 0;i < burstConfigBoxes.Length;i++)
             {
-                uint deviceVariableIndex = Hart_Command_Handler.getInteger(deviceVariableUintCounter, 1);
-                deviceVariableUintCounter++;
+                uint deviceVariableIndex = Hart_Command_Handler.getInteger(slotCodeOffset, 1);
+                slotCodeOffset++;
 
                 // A code below maxDeviceVariablesInternal selects the same position. Codes 243 to
                 // 250 select the fixed entries after the variables; with 8 variables, code 245
@@ -2501,8 +2495,7 @@ namespace BrivaNia
             }
             else if(result == MacroType.COMMAND_CODE_WARNING)
             {
-                uint code = Hart_Command_Handler.getResponseCode();
-                if(code == 0x00000008)
+                if(Hart_Command_Handler.getResponseCode() == 0x00000008)
                 {
                     MessageBox.Show("Note: Update Period has been adjusted to comply with valid HART specified update times", "Warning");
                 }
@@ -2621,18 +2614,18 @@ namespace BrivaNia
             mainWindow2Pointer.burstConfigSlotWrite6,
             mainWindow2Pointer.burstConfigSlotWrite7};
 
-            bool emptyBox = true;
+            bool noBoxEdited = true;
 
             for(int i = 0; i < burstConfigBoxes.Length; i++) 
             { 
                 if(burstConfigBoxes[i].BorderBrush == Brushes.Yellow)
                 {
-                    emptyBox = false;
+                    noBoxEdited = false;
                     break;
                 }
             }
 
-            if(emptyBox)
+            if(noBoxEdited)
             {
                 return;
             }
@@ -2670,10 +2663,10 @@ namespace BrivaNia
             }
             
             // 9 bytes: slot codes 0 to 7, burst message 8.
-            int result = Hart_Command_Handler.sendCommand(9, "Write Burst Device Variables", true);
+            Hart_Command_Handler.sendCommand(9, "Write Burst Device Variables", true);
         }
 
-        public void fillDeviceVariableCodeClassification2()
+        public void fillDeviceVariableUnitList()
         {
             Hart_Command_Handler.setCommandNumber(54);
             uint deviceVariableIndex = Convert.ToUInt32(mainWindow2Pointer.deviceVarialbeUnitChooseDeviceVariable.SelectedIndex);
@@ -2693,7 +2686,7 @@ namespace BrivaNia
 
             for(int i = 0; i < listOfUnits.unitList.Count; i++)
             {
-                if(listOfUnits.unitList[i].typeNumber == Convert.ToInt32(classification))
+                if(listOfUnits.unitList[i].typeNumber == classification)
                 {
                     classificationPos = i;
                     mainWindow2Pointer.deviceVariablesSelectUnit.Text = listOfUnits.unitList[i].type;
@@ -2944,7 +2937,7 @@ namespace BrivaNia
             }
             else if(result == MacroType.COMMAND_CODE_WARNING)
             {            
-                MessageBox.Show((Hart_Command_Handler.getResponseCode()).ToString());
+                MessageBox.Show(Hart_Command_Handler.getResponseCode().ToString());
                 MessageBox.Show("Warning");
             }
             // Re-read so the page shows what the device stored.
@@ -3093,7 +3086,7 @@ namespace BrivaNia
 
 
             uint commandNumber = 0;
-            uint responseCode=0;
+            uint byteCount=0;
 
             uint nToRead;
             uint commandsLoaded = 0;
@@ -3114,7 +3107,7 @@ namespace BrivaNia
                         Hart_Command_Handler.setCommandNumber(commandNumber);
 
                         nToRead = Convert.ToUInt32(words[2]);
-                        responseCode = Convert.ToUInt32(words[3]);
+                        byteCount = Convert.ToUInt32(words[3]);
                         k++;
                         // The n lines after the header are always consumed. A line starting with
                         // anything other than f, u or s sets nothing.
@@ -3152,7 +3145,7 @@ namespace BrivaNia
                         // The header's fourth field is passed as the first argument of
                         // sendCommand, which the other calls in this class set to the request
                         // length in bytes. A failing response does not stop the replay.
-                        Hart_Command_Handler.sendCommand(responseCode, "HART Response not OK: CMD number: "+commandNumber+" ", true);
+                        Hart_Command_Handler.sendCommand(byteCount, "HART Response not OK: CMD number: "+commandNumber+" ", true);
                     }
                     catch
                     {
@@ -3228,7 +3221,7 @@ namespace BrivaNia
                 readDynamicVariableAssignment();
                 if(mainWindow2Pointer.deviceVarialbeUnitChooseDeviceVariable.SelectedIndex > -1)
                 {
-                    this.fillDeviceVariableCodeClassification2();
+                    this.fillDeviceVariableUnitList();
                     readDeviceVariableUnit();
                     mainWindow2Pointer.deviceVariablesSelectUnit.BorderBrush = Brushes.Gray;
 
