@@ -164,7 +164,7 @@ namespace BrivaNia
         /// </summary>
         public void getSensorLimit()
         {
-            //Maximalt (innom grenser) f√°r eit inputsignal
+            //Maximalt (innom grenser) får eit inputsignal
 
             StringBuilder str = new StringBuilder("", 256);
             // Command 14 response: unit code at byte 3, upper limit float at 4 to 7, lower limit
@@ -205,7 +205,7 @@ namespace BrivaNia
 
             MyDll.WaitForResponse();
             if (!handleError("Unable to fetch variables. Sensor limits. ")) return;
-            //Maximalt (innom grenser) f√°r eit inputsignal
+            //Maximalt (innom grenser) får eit inputsignal
             primaryVarSensorLimitUnit = MyDll.GetInteger(3, 1);
 
             // Gets the unit text

@@ -761,9 +761,9 @@ namespace BrivaNia
             {
                 primaryVariableRangeUnit = MyDll.GetInteger(2, 1);
 
-                String getUnit = getUnitTextFromSW02UnitList(primaryVariableClassH7, primaryVariableRangeUnit);
+                String unitText = getUnitTextFromSW02UnitList(primaryVariableClassH7, primaryVariableRangeUnit);
 
-                if (getUnit == null)
+                if (unitText == null)
                 {
                     MyDll.GetUnitString(2, s);
                     UpperRangeLabel.Content = s;
@@ -774,10 +774,10 @@ namespace BrivaNia
                 else
                 {
 
-                    UpperRangeLabel.Content = getUnit;
-                    LowerRangeLabel.Content = getUnit;
-                    UpperRangeValueLabel.Content = getUnit;
-                    LowerRangeValueLabel.Content = getUnit;
+                    UpperRangeLabel.Content = unitText;
+                    LowerRangeLabel.Content = unitText;
+                    UpperRangeValueLabel.Content = unitText;
+                    LowerRangeValueLabel.Content = unitText;
                 }
 
                 URV = MyDll.GetFloat(3);
